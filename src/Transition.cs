@@ -1,0 +1,9 @@
+/// <summary>
+/// NullTransition is first, so an unset Transition reads as it.
+/// </summary>
+public enum Transition
+{
+    NullTransition,
+    SawPlayer,
+    LostPlayer
+}

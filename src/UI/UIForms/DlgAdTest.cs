@@ -1,0 +1,27 @@
+using Song.Unity.UI;
+
+namespace UI.UIForms {
+	public class DlgAdTest : PopUpUIForm {
+		private bool banner = true;
+
+		public override void OnClick(UnityEngine.GameObject go) {
+			switch (go.name) {
+			case "Setting_Label_x":
+				UIManager.Instance.Last();
+				break;
+			case "btn_video_ad":
+				// Each press flips the banner flag, so presses alternate between the two states
+				// starting with true.
+				DoodlePlatform.ShowVideoAds();
+				break;
+			case "btn_banner":
+				DoodlePlatform.SetBanner(banner);
+				banner = !banner;
+				break;
+			case "btn_interval":
+				DoodlePlatform.ShowInterstitial();
+				break;
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace brinenor.ui
+{
+    public enum UILife
+    {
+        /// <summary>
+        /// Global is first, so an unset UILife field reads Global.
+        /// </summary>
+        Global,
+
+        Local
+    }
+}
