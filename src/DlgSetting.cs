@@ -5,7 +5,6 @@ using Song.Unity.UI;
 using Song.Doodle;
 using jalriNor.Unity.GameObjects;
 using jalriNor.Cs;
-using Model;
 
 /// <summary>
 /// Settings popup. Each toggle writes a GameContext value, and the registered kv listeners redraw

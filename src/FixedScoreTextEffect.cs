@@ -4,7 +4,6 @@ using player.Util.ngui;
 using Song.Doodle;
 using Song.Unity;
 using Song.Unity.GameObjects;
-using Song.Unity.MessageCenter;
 using Song.Unity.UI;
 using UnityEngine;
 

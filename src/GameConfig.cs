@@ -3,7 +3,6 @@ using UnityEngine;
 using jalriNor;
 using jalriNor.Cs;
 using jalriNor.Excel;
-using jalriNor.Game;
 
 public class GameConfig
 {

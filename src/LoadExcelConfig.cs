@@ -5,9 +5,7 @@ using jalriNor;
 using jalriNor.Cs;
 using LitJson;
 using Song.Unity.GameObjects;
-using jalriNor.Model;
 using jalriNor.Excel;
-using DG.Tweening.Plugins;
 
 /// <summary>
 /// Builds the preload list of pooled prefabs. Each entry's name is its pool key and its path is a

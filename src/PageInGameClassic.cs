@@ -1,7 +1,6 @@
 using System;
 using Control;
 using DG.Tweening;
-using Song.Unity.MessageCenter;
 using Song.Unity.UI;
 using UnityEngine;
 using Song.Doodle;

@@ -1,7 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using game.mode;
-using jalriNor;
+using Cs = jalriNor.Cs;
 
 /// <summary>
 /// Gates music and sound on the player's settings and maps each GameEvent to a sound and a

@@ -14,7 +14,7 @@ public static class Utils
         return pos + R * delta;
     }
 
-    public static string GetWordString(WordState wordState)
+    public static string GetWordString(this WordState wordState)
     {
         switch (wordState)
         {

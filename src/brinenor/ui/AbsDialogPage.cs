@@ -1,6 +1,5 @@
 using UnityEngine;
 using jalriNor.Unity;
-using jalriNor.Unity.UI;
 using jalriNor.Unity.GameObjects;
 using player.Util.ngui;
 using Song.Unity;

@@ -5,9 +5,7 @@ using jalriNor.Unity;
 using Song.Unity.GameObjects;
 using Song.Unity;
 using Song.Unity.UI;
-using Util.Audio;
 using player.Util.ngui;
-using GameConfig;
 using SdExtension.ScreenEffect;
 
 namespace brinenor.ui

@@ -52,7 +52,7 @@ namespace Song.Unity.GameObjects
 					go.transform.localEulerAngles = Vector3.zero;
 					go.SetActiveRecursively (false);
 				} else {
-					Debug.LogError (path + "  null");
+					UnityEngine.Debug.LogError (path + "  null");
 				}
 			}
 		}

@@ -1,0 +1,90 @@
+using Song.Unity;
+using Song.Unity.GameObjects;
+using UnityEngine;
+using jalriNor.Cs;
+
+namespace Car
+{
+	/// <summary>
+	/// The rival car of a race: an "AICar" object with the red model of the equipped car, driven
+	/// along the section's AI nodes while the player's car plays.
+	/// </summary>
+	public class CarAI : MonoBehaviour
+	{
+		public CarManager car;
+		public float speed = GameConfig.MinSpeed * 0.96f;
+
+		private Transform[] nodes;
+		private GameObject aiCar;
+		private GameObject model;
+		private float distance;
+		private bool running;
+
+		public void SetAINodes(Transform[] aiNodes)
+		{
+			nodes = aiNodes;
+			distance = 0;
+			running = false;
+			if (aiCar == null)
+			{
+				aiCar = new GameObject("AICar");
+				model = SingletonScript<ResourcesMgr>.Instance.GetObj(Utils.GetCarPath(ColorState.RED, SingletonScript<GameModel>.Instance.GetCar(Singleton<GameContext>.Instance.car_config)));
+				if (model != null)
+				{
+					model.transform.SetParent(aiCar.transform, false);
+					model.transform.localPosition = Vector3.zero;
+				}
+			}
+			Place();
+		}
+
+		public void Play()
+		{
+			running = true;
+		}
+
+		/// <summary>
+		/// The AI car leaves the road; its model goes back to the pool.
+		/// </summary>
+		public void Release()
+		{
+			running = false;
+			SingletonScript<ResourcesMgr>.Instance.ReleaseObj(model);
+			Destroy(aiCar);
+			aiCar = null;
+		}
+
+		void Update()
+		{
+			if (running && aiCar != null && car.IsPlaying)
+			{
+				distance += speed * Time.deltaTime;
+				Place();
+			}
+		}
+
+		/// <summary>
+		/// Puts the AI car at its distance along the nodes; it stops at the last one.
+		/// </summary>
+		void Place()
+		{
+			if (aiCar == null || nodes.Length == 0)
+			{
+				return;
+			}
+			float left = distance;
+			for (int i = 1; i < nodes.Length; i++)
+			{
+				float segment = Vector3.Distance(nodes[i - 1].position, nodes[i].position);
+				if (left <= segment)
+				{
+					aiCar.transform.position = Vector3.Lerp(nodes[i - 1].position, nodes[i].position, segment > 0 ? left / segment : 1);
+					return;
+				}
+				left -= segment;
+			}
+			aiCar.transform.position = nodes[nodes.Length - 1].position;
+			running = false;
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using jalriNor.Datas.Sqlites.Orm;
+using jalriNor.Datas.Sqlites.Orm.Attributes;
+namespace jalriNor.Excel
+{ 
+/// <summary>
+/// One tail skin: its menu model and icon, and how it unlocks (type "gold" with unlockCount as the
+/// price, or a GameContext counter key with unlockCount as the target).
+/// </summary>
+[System.Serializable]
+public class TailConfig : IDataItem<string>
+{
+	[Column(IsPrimaryKey = true)]
+	public string id;
+	[Column(Upgrade =         true)]
+	public int sort;
+	[Column(Upgrade =         true)]
+	public string uiPath;
+	[Column(Upgrade =         true)]
+	public string iconName;
+	[Column(Upgrade =         true)]
+	public string type;
+	[Column(Upgrade =         true)]
+	public string unlockContext;
+	/// <summary>
+	/// Player progress, not config: no Upgrade flag, so a restart keeps the saved value.
+	/// </summary>
+	public bool unlock;
+	public bool isCheck;
+	[Column(Upgrade =         true)]
+	public int unlockCount;
+
+	public override bool Equals(object obj)
+	{
+		return this.id.Equals(((TailConfig)obj).id);
+	}
+
+
+	[Column(Ignore =  true)]
+	public virtual string DataId
+	{
+		get{ return this.id;}
+		set{ this.id = value;}
+	}
+}
+}
