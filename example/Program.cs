@@ -93,6 +93,7 @@ public class GameHost {
 				DoodlePlatform.MakeVideoAdReady();
 				break;
 			case "screen":
+			case "":
 				settle = 0;
 				break;
 			case "quit":

@@ -52,8 +52,10 @@ public static class NGUIHost
 			sb.Append(' ', indent * 2).Append(go.name);
 			var label = go.GetComponent<UILabel>();
 			var sprite = go.GetComponent<UISprite>();
+			var slider = go.GetComponent<UISlider>();
 			if (label != null) sb.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
 			else if (sprite != null) sb.Append(" (sprite: ").Append(sprite.spriteName).Append(')');
+			else if (slider != null) sb.Append(" (value: ").Append(slider.value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).Append(')');
 			sb.Append('\n');
 		}
 		string sounds = string.Join(", ", EngineHost.TakeSounds());
@@ -67,15 +69,20 @@ public static class NGUIHost
 		return go;
 	}
 
-	/// <summary>The highest nearest-panel depth wins; on a tie the last one found.</summary>
+	/// <summary>
+	/// The highest nearest-panel depth wins; on a tie the last one found. "NAME#k" picks the k-th
+	/// such node in screen order instead (for lists of items with one name).
+	/// </summary>
 	static GameObject Pick(string name, bool needCollider)
 	{
 		GameObject best = null;
-		int bestDepth = int.MinValue;
+		int bestDepth = int.MinValue, hash = name.LastIndexOf('#'), nth = 0;
+		if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out nth)) hash = name.Length;
 		foreach (var (go, _) in Nodes())
 		{
-			if (go.name != name) continue;
+			if (go.name != name.Substring(0, hash)) continue;
 			if (needCollider && go.GetComponent<BoxCollider>() == null) continue;
+			if (nth > 0) { if (--nth == 0) return go; continue; }
 			int depth = int.MinValue;
 			for (Transform t = go.transform; t != null; t = t.parent)
 			{
@@ -87,20 +94,20 @@ public static class NGUIHost
 		return best;
 	}
 
-	/// <summary>Active UI-layer nodes under the scene roots, depth first, with their print indent.</summary>
+	/// <summary>Active UI-layer (and top-camera-layer) nodes under the scene roots, depth first, with their print indent.</summary>
 	static IEnumerable<(GameObject, int)> Nodes()
 	{
-		int ui = LayerMask.NameToLayer("UI");
+		int ui = LayerMask.NameToLayer("UI"), top = LayerMask.NameToLayer("top_camera");
 		foreach (GameObject root in EngineHost.SceneRoots())
-			foreach (var node in Walk(root.transform, 0, ui)) yield return node;
+			foreach (var node in Walk(root.transform, 0, ui, top)) yield return node;
 	}
 
-	static IEnumerable<(GameObject, int)> Walk(Transform t, int indent, int ui)
+	static IEnumerable<(GameObject, int)> Walk(Transform t, int indent, int ui, int top)
 	{
 		if (!t.gameObject.activeSelf) yield break;
-		bool shown = t.gameObject.layer == ui;
+		bool shown = t.gameObject.layer == ui || t.gameObject.layer == top;
 		if (shown) yield return (t.gameObject, indent);
 		for (int i = 0; i < t.childCount; i++)
-			foreach (var node in Walk(t.GetChild(i), shown ? indent + 1 : indent, ui)) yield return node;
+			foreach (var node in Walk(t.GetChild(i), shown ? indent + 1 : indent, ui, top)) yield return node;
 	}
 }

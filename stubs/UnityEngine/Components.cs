@@ -174,7 +174,7 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		/// <summary>Placeholder clips last one second.</summary>
-		public float length => 1f;
+		public float length => 0.1f;
 	}
 
 	/// <summary>
