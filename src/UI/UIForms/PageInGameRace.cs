@@ -50,9 +50,11 @@ namespace UI.UIForms
         {
             base.Show(messages);
             // With no messages the race starts without a tap prompt, so the prompt is hidden; with
-            // any messages it stays up.
+            // any messages it shows (again after an earlier race).
             if (messages.Length > 0)
             {
+                tapToStart.SetActive(true);
+                collideBg.SetActive(true);
             }
             else
             {

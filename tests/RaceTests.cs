@@ -1,0 +1,42 @@
+using Control;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests
+{
+	[Fact]
+	public void RaceButtonStartsARaceWhereBothCarsDriveAndPauseGoesHomeForTheNext()
+	{
+		using var game = new GameRun(null, "Release.raceMode=true");
+		game.Do("tap btn_race_mode");
+		Assert.Contains("lb_tap_to_start", game.Do("wait 1"));
+		Assert.DoesNotContain("lb_tap_to_start", game.Do("tap collider_bg"));
+		game.Inside(typeof(RaceTests), nameof(BothCarsMove));
+		game.Do("tap btn_pause");
+		Assert.Contains("PageMain", game.Do("tap pause_home") + game.Do("wait 1"));
+		game.Do("tap btn_race_mode");
+		Assert.Contains("lb_tap_to_start", game.Do("wait 1"));
+	}
+
+	public static void BothCarsMove(object host)
+	{
+		var car = GameManager.Instance.Car;
+		var ai = GameObject.Find("AICar").transform;
+		float carFrom = car.follower.curDistance, aiFrom = ai.position.z;
+		EngineHost.RunSeconds(2);
+		Assert.True(car.follower.curDistance > carFrom + 10, "player car stands still");
+		Assert.True(ai.position.z > aiFrom + 10, "AI car stands still");
+	}
+
+	[Fact]
+	public void ReachingTheEndPointWinsAndReturnsHome()
+	{
+		using var game = new GameRun(null, "Release.raceMode=true");
+		game.Do("tap btn_race_mode");
+		game.Do("wait 1");
+		game.Do("tap collider_bg");
+		string screen = game.Do("wait 20");
+		Assert.Contains("fx_win", screen);
+		Assert.Contains("PageMain", screen);
+	}
+}
