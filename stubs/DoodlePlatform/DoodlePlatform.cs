@@ -57,7 +57,14 @@ public static class DoodlePlatform
 
 	public static void ShowInterstitial() { Record("interstitial"); }
 
-	public static void SetBanner(bool show) { Record("banner: " + (show ? "on" : "off")); }
+	/// <summary>Recorded only when the banner changes: pages hide it every frame.</summary>
+	public static void SetBanner(bool show)
+	{
+		if (show != banner) Record("banner: " + (show ? "on" : "off"));
+		banner = show;
+	}
+
+	static bool banner;
 
 	public static void Rate() { Record("rate"); }
 
