@@ -678,6 +678,7 @@ public class PageSkin:FullScreenUIForm
 					SingletonScript<UIManager>.Instance.Show ("DlgNewSkinUnlock", roadTailManager.roadTailConfigs [curIndex]);
 			} else {
 				DoodlePlatform.Toast ("NOT ENOUGH GOLD");
+				SingletonScript<UIManager>.Instance.Show("DlgNotEnoughGold");
 			}
 			break;
 		default:
