@@ -23,8 +23,13 @@ namespace game.mode
 			return mapPrefabs[index == 0 ? 0 : Random.Range(0, mapPrefabs.Length)];
 		}
 
+		/// <summary>
+		/// The HUD replaces the main page rather than stacking over it, so back does not return there
+		/// while the car drives.
+		/// </summary>
 		public override void ShowInGameUI()
 		{
+			SingletonScript<UIManager>.Instance.CloseAll();
 			SingletonScript<UIManager>.Instance.Show("PageInGameEndless");
 		}
 
