@@ -68,9 +68,13 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext>
 		SetKvPref(key, value);
 	}
 
+	/// <summary>
+	/// Whether key is a saved value: one saved before, or one of the properties above (a counter
+	/// not yet raised counts from its default).
+	/// </summary>
 	public bool ContainsKvPref(string key)
 	{
-		return PlayerPrefs.HasKey(key);
+		return PlayerPrefs.HasKey(key) || typeof(GameContext).GetProperty(key) != null;
 	}
 
 	/// <summary>

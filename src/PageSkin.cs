@@ -387,8 +387,10 @@ public class PageSkin:FullScreenUIForm
 		SingletonScript<UIManager>.Instance.Show ("FixedBtnBack");
 		SingletonScript<LightManager>.Instance.SetSkin ();
 
-		// Unsubscribed in Close. Every Show must be paired with a Close, or OnVideoClosed runs
-		// more than once and grants extra gold.
+		// Unsubscribed in Close. Show runs again when the page comes back to the front, so the
+		// handlers are removed first to be subscribed once and pay the video gold once.
+		SingletonScript<UnityHandler>.Instance.onVideoReady-=OnVideoReady;
+		SingletonScript<UnityHandler>.Instance.onVideoClosed-=OnVideoClosed;
 		SingletonScript<UnityHandler>.Instance.onVideoReady+=OnVideoReady;
 		SingletonScript<UnityHandler>.Instance.onVideoClosed+=OnVideoClosed;
 	}
