@@ -30,8 +30,9 @@ public class SkinTests
 		Assert.Contains("lb_num_coin \"250\"", game.Do("wait 1"));
 		game.Do("tap btn_car");
 		Assert.Contains("label_skin_02_shiyong \"300\"", game.Do("tap btn_next"));
-		game.Do("tap skin_02_jinbi");
+		Assert.Contains("DlgNotEnoughGold", game.Do("tap skin_02_jinbi"));
 		game.Inside(typeof(Check), nameof(Check.NotEnoughGoldToast));
+		Assert.DoesNotContain("DlgNotEnoughGold", game.Do("back"));
 		game.Do("back");
 		Assert.Contains("Label_che \"3/7\"", game.Do("wait 1"));
 		Assert.Contains("\"gold_count\":250", Prefs(game));
