@@ -1,15 +1,147 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
+#pragma warning disable xUnit1013 // public static bodies run inside the game through GameRun.Inside
+
+/// <summary>
+/// Jobs 1, 2, 16, 18 and 19: the start, the first run, the back key, the developer switches and
+/// the sounds, played the way the example host plays them.
+/// </summary>
 public class StartTests
 {
+	/// <summary>Lets the run drive until it crashes into the revive page.</summary>
+	static void PlayToCrash(GameRun game)
+	{
+		for (int i = 0; i < 30 && !game.Screen.Contains("btn_revive_retry"); i++) game.Do("wait 1");
+		Assert.Contains("PageRevive", game.Screen);
+	}
+
 	[Fact]
-	public void StartShowsTheMainPageWithTheSavedCounts()
+	public void StartLoadsToTheMainPageWithTheSavedCountsAndTheNewBadge()
+	{
+		string dir;
+		using (var game = new GameRun())
+		{
+			dir = game.DataDir;
+			Assert.Contains("lb_best_score \"0\"", game.Screen);
+			Assert.Contains("Label_jiangbei \"0/6\"", game.Screen);
+			Assert.Contains("Label_che \"2/7\"", game.Screen);
+			Assert.Contains("lb_num_coin \"0\"", game.Screen);
+			Assert.DoesNotContain("icon_new", game.Screen);
+			Assert.DoesNotContain("btn_ad_test", game.Screen);
+			game.Inside(typeof(StartTests), nameof(LoadingBarFollowedTheSwitch));
+			// Five finished runs unlock the road "FINISH 5 RUNS", not yet seen in the shop.
+			game.Do("tap Main_bg");
+			game.Do("tap tutor_bg");
+			for (int run = 1; run <= 5; run++)
+			{
+				PlayToCrash(game);
+				if (run == 5) break;
+				game.Do("tap btn_revive_retry");
+				game.Do("wait 1");
+				game.Do("tap Main_bg");
+			}
+		}
+		using (var game = new GameRun(dir))
+		{
+			Assert.Matches("lb_best_score \"[1-9]", game.Screen);
+			Assert.Matches("lb_num_coin \"[1-9]", game.Screen);
+			Assert.Contains("Label_che \"3/7\"", game.Screen);
+			Assert.Contains("btn_equip\n    icon_new", game.Screen);
+		}
+	}
+
+	public static void LoadingBarFollowedTheSwitch(object host)
+	{
+		var page = Song.Unity.UI.UIManager.Instance.GetPage<FixedLoadingPage>();
+		Assert.True(page.IsClose());
+		Assert.InRange(page.GetComponentInChildren<UISlider>(true).value, 0.9f, 1f);
+	}
+
+	[Fact]
+	public void TheTutorialComesBeforeTheFirstRunOnly()
+	{
+		string dir;
+		using (var game = new GameRun())
+		{
+			dir = game.DataDir;
+			string tutor = game.Do("tap Main_bg");
+			Assert.Contains("FixedTutor", tutor);
+			Assert.DoesNotContain("PageInGameEndless", tutor);
+			Assert.Contains("PageInGameEndless", game.Do("tap tutor_bg"));
+			PlayToCrash(game);
+		}
+		using (var game = new GameRun(dir))
+		{
+			string run = game.Do("tap Main_bg");
+			Assert.Contains("PageInGameEndless", run);
+			Assert.DoesNotContain("FixedTutor", run);
+		}
+	}
+
+	[Fact]
+	public void EscapeGoesBackAndOpensTheQuitPageOnTheMainPage()
 	{
 		using var game = new GameRun();
-		Assert.Contains("PageMain", game.Screen);
-		Assert.Contains("lb_best_score \"0\"", game.Screen);
-		Assert.Contains("Label_jiangbei \"0/6\"", game.Screen);
-		Assert.Contains("Label_che \"2/7\"", game.Screen);
-		Assert.Contains("lb_num_coin \"0\"", game.Screen);
+		Assert.Contains("PageQuit", game.Do("back"));
+		Assert.Contains("PageMain", game.Do("tap btn_no"));
+		// The skin page's back runs the car out first; a second Escape meanwhile is ignored.
+		foreach (var (button, form, backs) in new[] { ("btn_setting", "DlgSetting", 1), ("btn_challenges", "PageChallenge", 1), ("btn_equip", "PageSkin", 2) })
+		{
+			Assert.Contains(form, game.Do("tap " + button));
+			for (int i = 0; i < backs; i++) game.Do("back");
+			Assert.Contains("PageMain", game.Screen);
+			Assert.DoesNotContain(form, game.Screen);
+			Assert.DoesNotContain("PageQuit", game.Screen);
+		}
+		Assert.Contains("PageQuit", game.Do("back"));
+		game.Do("tap btn_yes");
+		game.Inside(typeof(StartTests), nameof(HostStopped));
+	}
+
+	public static void HostStopped(object host)
+	{
+		Assert.True(((GameHost)host).Stopped);
+	}
+
+	[Fact]
+	public void DeveloperSwitchesShowTheirButtonsAndOverlays()
+	{
+		using var game = new GameRun(null, "DoodlePlatform.openAdTest=true", "Release.openUIDebug=true");
+		Assert.Contains("DlgAdTest", game.Do("tap btn_ad_test"));
+		game.Do("back");
+		Assert.Contains("btn_skin_trick \"skin: on\"", game.Do("tap btn_skin_trick"));
+		game.Do("tap btn_equip");
+		Assert.Contains("skin_02_shiyong", game.Do("tap btn_next"));  // a car not bought: "use"
+		game.Do("tap btn_back");
+		game.Do("wait 1");
+		Assert.Contains("btn_level_trick \"level: on\"", game.Do("tap btn_level_trick"));
+		Assert.Equal(6, Regex.Matches(game.Do("tap btn_challenges"), "juxing_huang").Count);
+		game.Do("back");
+		game.Do("tap Main_bg");
+		Assert.Contains("lb_road_name \"map_1\"", game.Do("tap tutor_bg"));
+	}
+
+	[Fact]
+	public void SoundsFollowTheSettings()
+	{
+		using var game = new GameRun();
+		Assert.EndsWith("sounds: fx_button\n", game.Do("tap btn_setting"));
+		game.Do("tap yinyue_t");
+		game.Do("tap Setting_Label_x");
+		game.Do("tap Main_bg");
+		string run = game.Do("tap tutor_bg");
+		Assert.Contains("fx_start1", run);
+		Assert.DoesNotContain("m_bgm", run);
+		game.Do("tap btn_pause");
+		game.Do("tap pause_home");
+		game.Do("wait 1");
+		game.Do("tap btn_setting");
+		game.Do("tap yinyue_t");
+		game.Do("tap shengyin_t");
+		game.Do("tap Setting_Label_x");
+		game.Do("tap Main_bg");
+		Assert.EndsWith("sounds: m_bgm\n", game.Do("tap tutor_bg"));
+		Assert.EndsWith("sounds: -\n", game.Do("wait 2"));
 	}
 }

@@ -1,0 +1,107 @@
+using System.IO;
+using Song.Unity.GameObjects;
+using UnityEngine;
+using Xunit;
+
+#pragma warning disable xUnit1013 // public static bodies run inside the game through GameRun.Inside
+
+/// <summary>
+/// The rules the game's own framework carries, through the game: the form back stack
+/// (pages hiding pages, fixed forms closing with their page, ReverseChange freezing, OnFront),
+/// key-values with their listeners and saved prefs, pools and schedules.
+/// </summary>
+public class FrameworkTests
+{
+	[Fact]
+	public void PagesDialoguesAndFixedFormsFollowTheBackStack()
+	{
+		using var game = new GameRun();
+		string skin = game.Do("tap btn_equip");
+		Assert.Contains("btn_back", skin);
+		Assert.DoesNotContain("PageMain", skin);             // a page hides the page under it
+		game.Do("tap btn_road_tail");                        // no car on show: back leaves at once
+		string main = game.Do("back");
+		Assert.Contains("PageMain", main);
+		Assert.DoesNotContain("btn_back", main);             // its fixed forms close with it
+		Assert.DoesNotContain("btn_next", main);
+		Assert.Contains("PageMain", game.Do("tap btn_setting")); // a dialogue leaves it visible...
+		Assert.DoesNotContain("PageSkin", game.Do("tap btn_equip")); // ...but frozen
+		Assert.Contains("DlgCredits", game.Do("tap yinyong_t"));
+		string setting = game.Do("back");
+		Assert.DoesNotContain("DlgCredits", setting);
+		Assert.Contains("tongzhi_off", game.Do("tap tongzhi_t"));   // back on top and live again
+		Assert.DoesNotContain("DlgSetting", game.Do("back"));
+		Assert.Contains("PageSkin", game.Do("tap btn_equip"));      // the main page too
+	}
+
+	[Fact]
+	public void KeyValuesReachTheirListenersAndOnlySavedOnesSurvive()
+	{
+		string dir;
+		using (var game = new GameRun())
+		{
+			dir = game.DataDir;
+			string setting = game.Do("tap btn_setting");
+			Assert.Contains("shengyin_on", setting);           // defaults: sound and music on
+			Assert.Contains("yinyue_on", setting);
+			Assert.Contains("yinyue_off", game.Do("tap yinyue_t"));
+			game.Do("tap Setting_Label_x");
+			game.Do("tap Main_bg");
+			game.Do("tap tutor_bg");
+			Assert.DoesNotContain("endless_level_score \"0\"", game.Do("wait 2"));
+			game.Do("tap btn_pause");
+			game.Do("tap pause_home");
+			game.Do("wait 1");
+			game.Do("tap Main_bg");
+			// A new run clears the per-run score, and its listener redraws the HUD.
+			Assert.Contains("endless_level_score \"0\"", game.Do("tap tutor_bg"));
+		}
+		Assert.DoesNotContain("level_score", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
+		using (var game = new GameRun(dir))
+		{
+			string setting = game.Do("tap btn_setting");
+			Assert.Contains("yinyue_off", setting);
+			Assert.Contains("shengyin_on", setting);
+		}
+	}
+
+	[Fact]
+	public void PoolsAndSchedules()
+	{
+		using var game = new GameRun();
+		game.Inside(typeof(FrameworkTests), nameof(PoolsAndSchedulesInside));
+	}
+
+	public static void PoolsAndSchedulesInside(object host)
+	{
+		var mgr = ResourcesMgr.Instance;
+		Assert.False(mgr.InitPools().MoveNext());            // built once, by the loading jobs
+		GameObject first = mgr.GetObj("EndPoint"), second = mgr.GetObj("EndPoint");
+		Assert.NotSame(first, second);                       // a pool of one grows when empty
+		Assert.True(second.activeSelf);
+		Assert.Equal("EndPoint", second.transform.parent.name);
+		mgr.ReleaseObj(first);
+		Assert.False(first.activeSelf);
+		Assert.Same(first, mgr.GetObj("EndPoint"));         // back in its pool, free again
+		GameObject loose = mgr.LoadGo("CullFrontRoad");
+		mgr.ReleaseObj(loose);                               // from no pool: destroyed
+		EngineHost.Step(1);
+		Assert.True(loose == null);
+
+		int ticks = 0;
+		string end = "";
+		var timer = Util.TimeHandler.Instance.Default;
+		var ev = timer.Schedule(0.1f, 5, (t, total) => ticks = t, () => end = "cancel", () => end = "finish");
+		EngineHost.RunSeconds(0.25f);
+		Assert.Equal(2, ticks);
+		ev.Pause();
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(2, ticks);
+		ev.Resume();
+		EngineHost.RunSeconds(1f);
+		Assert.Equal((5, "finish"), (ticks, end));
+		timer.Schedule(0.1f, 5, null, () => end = "cancel", () => end = "finish").Cancel();
+		EngineHost.RunSeconds(1f);
+		Assert.Equal("cancel", end);
+	}
+}
