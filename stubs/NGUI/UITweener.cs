@@ -106,8 +106,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayForward() { Play(true); }
 
-	public void PlayReverse() { Play(false); }
-
 	/// <summary>Back to the start of the current direction; the delay applies again.</summary>
 	public void ResetToBeginning()
 	{
@@ -115,8 +113,6 @@ public abstract class UITweener : MonoBehaviour
 		mFactor = mDirection < 0f ? 1f : 0f;
 		Sample(mFactor, false);
 	}
-
-	public void SetOnFinished(EventDelegate.Callback callback) { EventDelegate.Set(onFinished, callback); }
 }
 
 public class TweenPosition : UITweener

@@ -57,7 +57,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; Save(); }
 		public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; Save(); }
 		public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
-		public static void DeleteKey(string key) { Remove(key); Save(); }
 		static void Remove(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
 		public static void DeleteAll() { store = new Store(); Save(); }
 		public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
@@ -103,6 +102,5 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) => mask.value;
 		public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
 		public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
-		public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float aspect => Screen.width * rect.width / (Screen.height * rect.height);
 
@@ -33,7 +32,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1;
 	}
 
 	public class Texture : Object { }
@@ -61,7 +59,6 @@ namespace UnityEngine
 
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Texture mainTexture { get => textures.TryGetValue("_MainTex", out var t) ? t : null; set => textures["_MainTex"] = value; }
-		public bool HasProperty(string name) => floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name);
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
 		public void SetColor(string name, Color value) => colors[name] = value;
@@ -81,7 +78,6 @@ namespace UnityEngine
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public int[] triangles { get; set; } = new int[0];
-		public int vertexCount => vertices.Length;
 		public void RecalculateBounds() { }
 		public void MarkDynamic() { }
 	}
@@ -121,7 +117,6 @@ namespace UnityEngine
 		public Vector3[] positions = new Vector3[2];
 		public int positionCount { get => positions.Length; set => System.Array.Resize(ref positions, value); }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetPosition(int index, Vector3 position) => positions[index] = position;
 	}
 
 	public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4, None = 5 }

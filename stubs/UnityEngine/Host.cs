@@ -40,7 +40,6 @@ namespace UnityEngine
 		internal static double timeD, unscaledD;
 		static float scale = 1;
 		public static float time => (float)timeD;
-		public static float unscaledTime => (float)unscaledD;
 		/// <summary>Unscaled simulated time; never the wall clock.</summary>
 		public static float realtimeSinceStartup => (float)unscaledD;
 		public static float deltaTime { get; private set; } = EngineHost.FrameStep;
@@ -62,7 +61,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
 		public int tapCount;
@@ -86,10 +84,6 @@ namespace UnityEngine
 		public static int touchCount => current.Length;
 		public static Touch GetTouch(int index) => current[index];
 		public static Touch[] touches => (Touch[])current.Clone();
-		public static Vector3 mousePosition { get; private set; }
-		public static bool GetMouseButton(int button) => button == 0 && (touchState == 1 || touchState == 2);
-		public static bool GetMouseButtonDown(int button) => button == 0 && touchState == 1;
-		public static bool GetMouseButtonUp(int button) => button == 0 && touchState == 3;
 
 		internal static void Advance()
 		{
@@ -106,16 +100,11 @@ namespace UnityEngine
 			var t = new Touch { position = pos, deltaTime = Time.unscaledDeltaTime, tapCount = 1, phase = touchState == 1 ? TouchPhase.Began : touchState == 2 ? TouchPhase.Moved : TouchPhase.Ended };
 			if (touchState == 2) t.deltaPosition = new Vector2(steerDx, 0);
 			current = new[] { t };
-			mousePosition = pos;
 		}
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		Menu = 319, Mouse0 = 323, Mouse1, Mouse2,
+		None = 0, Escape = 27, R = 114,
 	}
 }
