@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class DisplayAnimation : MonoBehaviour
 {
-	public float degreesPerSecond = 30f;
+	private const float DegreesPerSecond = 30f;
 
 	void Update()
 	{
-		transform.localEulerAngles += new Vector3(0, degreesPerSecond * Time.deltaTime, 0);
+		transform.localEulerAngles += new Vector3(0, DegreesPerSecond * Time.deltaTime, 0);
 	}
 }

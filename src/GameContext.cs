@@ -104,7 +104,7 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext>
 		return (T)value;
 	}
 
-	public void SetKvPref<T>(string key, T value)
+	private void SetKvPref<T>(string key, T value)
 	{
 		T old = GetKvPref<T>(key);
 		if (value is int)

@@ -6,8 +6,8 @@ using UnityEngine;
 public class TailAnimation : MonoBehaviour
 {
 	public Transform target;
-	public float height = 0.3f;
-	public float period = 2f;
+	private const float Height = 0.3f;
+	private const float Period = 2f;
 
 	private float time;
 
@@ -15,7 +15,7 @@ public class TailAnimation : MonoBehaviour
 	{
 		time += Time.deltaTime;
 		// A triangle wave: up for half the period, down for the other half.
-		float phase = time % period / period;
-		target.localPosition = new Vector3(target.localPosition.x, height * (1 - Mathf.Abs(2 * phase - 1)), target.localPosition.z);
+		float phase = time % Period / Period;
+		target.localPosition = new Vector3(target.localPosition.x, Height * (1 - Mathf.Abs(2 * phase - 1)), target.localPosition.z);
 	}
 }

@@ -22,19 +22,14 @@ public class UIActionHandler : Song.Unity.SingletonScript<UIActionHandler>
 	}
 
 	/// <summary>
-	/// Reports a click on go as a custom action named after it; true if a listener handled it.
+	/// Reports a click on go as a custom action named after it.
 	/// </summary>
-	public bool HandleAction(GameObject go)
+	public void HandleAction(GameObject go)
 	{
-		bool handled = false;
 		if (onHandleAction != null)
 		{
-			foreach (OnHandleAction handler in onHandleAction.GetInvocationList())
-			{
-				handled |= handler(UIAction.Custom, go.name, new UIEvent(go));
-			}
+			onHandleAction(UIAction.Custom, go.name, new UIEvent(go));
 		}
-		return handled;
 	}
 
 	public void Pressed(GameObject go, bool pressed)

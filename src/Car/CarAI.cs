@@ -12,7 +12,7 @@ namespace Car
 	public class CarAI : MonoBehaviour
 	{
 		public CarManager car;
-		public float speed = GameConfig.MinSpeed * 0.96f;
+		private const float Speed = GameConfig.MinSpeed * 0.96f;
 
 		private Transform[] nodes;
 		private GameObject aiCar;
@@ -58,7 +58,7 @@ namespace Car
 		{
 			if (running && aiCar != null && car.IsPlaying)
 			{
-				distance += speed * Time.deltaTime;
+				distance += Speed * Time.deltaTime;
 				Place();
 			}
 		}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CarBlink : MonoBehaviour
 {
-	public float interval = 0.1f;
+	private const float Interval = 0.1f;
 
 	private bool blinking;
 	private float time;
@@ -31,7 +31,7 @@ public class CarBlink : MonoBehaviour
 		if (blinking)
 		{
 			time += Time.deltaTime;
-			GetComponent<CarManager>().apperance.SetVisible((int)(time / interval) % 2 == 1);
+			GetComponent<CarManager>().apperance.SetVisible((int)(time / Interval) % 2 == 1);
 		}
 	}
 }

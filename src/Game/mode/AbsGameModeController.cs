@@ -17,7 +17,7 @@ namespace game.mode
 		/// <summary>The combo: what the next common hit adds.</summary>
 		protected int addScore = 1;
 		/// <summary>How many maps this run has loaded so far.</summary>
-		protected int mapCount;
+		private int mapCount;
 
 		public virtual int MissionScore
 		{
@@ -30,7 +30,7 @@ namespace game.mode
 		}
 
 		/// <summary>Play time of the current run, on scaled time.</summary>
-		public float GameTime { get; protected set; }
+		public float GameTime { get; private set; }
 
 		protected int Score
 		{
@@ -63,7 +63,6 @@ namespace game.mode
 			car.ResetRun(loadedMap.First.Value);
 			car.apperance.ChangeColorState(ColorState.BLUE);
 			ColorThemeManager.Instance.SetTheme(ColorState.BLUE);
-			SetRoadSkin();
 		}
 
 		public virtual void Exit()

@@ -15,8 +15,6 @@ namespace game.mode
 	{
 		public static RaceModeController Instance { get; private set; }
 
-		public float homeDelay = 2f;
-
 		void Awake()
 		{
 			Instance = this;
@@ -62,7 +60,7 @@ namespace game.mode
 
 		IEnumerator ReturnHomeC()
 		{
-			yield return new WaitForSeconds(homeDelay);
+			yield return new WaitForSeconds(2f);
 			if (GameManager.Instance.currentGameMode == this)
 			{
 				GameManager.Instance.ReturnHome();

@@ -5,14 +5,12 @@ using UnityEngine;
 namespace Song.Unity.UI
 {
 	/// <summary>
-	/// How a form behaves in UIManager: its kind, how it treats the forms under it, and its
-	/// background.
+	/// How a form behaves in UIManager: its kind and how it treats the forms under it.
 	/// </summary>
 	public class UIType
 	{
 		public UIFormType type;
 		public UIFormShowType showType;
-		public UIFormLucencyType lucency;
 	}
 
 	/// <summary>

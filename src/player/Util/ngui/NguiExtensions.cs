@@ -13,11 +13,10 @@ namespace player.Util.ngui
 		/// </summary>
 		public enum DeActiveType
 		{
-			None,
 			UnActive
 		}
 
-		public static TweenScale AddScaleTween(this GameObject go, float from, float to, float duration, UITweener.Style style, bool ignoreTimeScale, EventDelegate.Callback onFinished = null)
+		public static TweenScale AddScaleTween(this GameObject go, float from, float to, float duration, UITweener.Style style, bool ignoreTimeScale, EventDelegate.Callback onFinished)
 		{
 			TweenScale tween = Prepare<TweenScale>(go, duration, style, onFinished);
 			tween.ignoreTimeScale = ignoreTimeScale;

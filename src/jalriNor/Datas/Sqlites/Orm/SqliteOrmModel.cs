@@ -10,8 +10,8 @@ namespace jalriNor.Datas.Sqlites.Orm
 {
     /// <summary>
     /// Keeps data classes in an SQLite file under Application.persistentDataPath: a table per
-    /// class, named after it, with a column per public instance field and per public read/write
-    /// property, unless marked [Column(Ignore = true)]. Values always travel as parameters. The
+    /// class, named after it, with a column per public instance field, unless marked
+    /// [Column(Ignore = true)]. Values always travel as parameters. The
     /// first call lets the generator create or refresh the tables, in one transaction. Every call
     /// opens its own unpooled connection and closes it, so the file is never held open between
     /// calls.
@@ -24,21 +24,16 @@ namespace jalriNor.Datas.Sqlites.Orm
             public Type Type;
             public bool IsPrimaryKey;
             public bool Upgrade;
-            public MemberInfo Member;
+            public FieldInfo Field;
 
             public object Get(object item)
             {
-                FieldInfo field = Member as FieldInfo;
-                return field != null ? field.GetValue(item) : ((PropertyInfo)Member).GetValue(item);
+                return Field.GetValue(item);
             }
 
             public void Set(object item, object value)
             {
-                FieldInfo field = Member as FieldInfo;
-                if (field != null)
-                    field.SetValue(item, value);
-                else
-                    ((PropertyInfo)Member).SetValue(item, value);
+                Field.SetValue(item, value);
             }
         }
 
@@ -225,22 +220,18 @@ namespace jalriNor.Datas.Sqlites.Orm
             if (columnsByType.TryGetValue(type, out columns))
                 return columns;
             columns = new List<Column>();
-            BindingFlags flags = BindingFlags.Public | BindingFlags.Instance;
-            IEnumerable<MemberInfo> members = type.GetFields(flags).Cast<MemberInfo>()
-                .Concat(type.GetProperties(flags).Where(p => p.CanRead && p.CanWrite));
-            foreach (MemberInfo member in members)
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                ColumnAttribute attribute = member.GetCustomAttribute<ColumnAttribute>() ?? new ColumnAttribute();
+                ColumnAttribute attribute = field.GetCustomAttribute<ColumnAttribute>() ?? new ColumnAttribute();
                 if (attribute.Ignore)
                     continue;
-                FieldInfo field = member as FieldInfo;
                 columns.Add(new Column
                 {
-                    Name = member.Name,
-                    Type = field != null ? field.FieldType : ((PropertyInfo)member).PropertyType,
+                    Name = field.Name,
+                    Type = field.FieldType,
                     IsPrimaryKey = attribute.IsPrimaryKey,
                     Upgrade = attribute.Upgrade,
-                    Member = member
+                    Field = field
                 });
             }
             columnsByType[type] = columns;
