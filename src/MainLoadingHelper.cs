@@ -13,8 +13,8 @@ using UnityEngine;
 public class MainLoadingHelper : BaseLoadingHelper<MainLoadingHelper>
 {
 	/// <summary>
-	/// Prefabs under GlobalPrefabs/, in load order: the pools before the objects whose Start takes
-	/// from them, the sky before the theme that colours it, the car before what follows it.
+	/// Prefabs under GlobalPrefabs/, in load order (after ResourcesMgr and its pools): the car
+	/// (GameManager) before what looks it up.
 	/// </summary>
 	static readonly string[] globalPrefabs =
 	{
