@@ -1,13 +1,13 @@
 namespace Song.Unity.UI
 {
-	/// <summary>
-	/// A full-screen page.
-	/// </summary>
-	public class FullScreenUIForm : BaseUIForm
-	{
-		protected override UIFormType FormType
-		{
-			get { return UIFormType.Page; }
-		}
-	}
+    /// <summary>
+    /// A full-screen page.
+    /// </summary>
+    public class FullScreenUIForm : BaseUIForm
+    {
+        protected override UIFormType FormType
+        {
+            get { return UIFormType.Page; }
+        }
+    }
 }

@@ -1,13 +1,13 @@
 namespace Song.Unity.UI
 {
-	/// <summary>
-	/// A pop-up dialogue.
-	/// </summary>
-	public class PopUpUIForm : BaseUIForm
-	{
-		protected override UIFormType FormType
-		{
-			get { return UIFormType.Dialogue; }
-		}
-	}
+    /// <summary>
+    /// A pop-up dialogue.
+    /// </summary>
+    public class PopUpUIForm : BaseUIForm
+    {
+        protected override UIFormType FormType
+        {
+            get { return UIFormType.Dialogue; }
+        }
+    }
 }
