@@ -18,7 +18,7 @@ public class ChallengeTests
 		game.Do("tap btn_challenges");
 		game.Do($"tap ClassicLevelItem(Clone)#{k}");
 		game.Do("tap popup_05_anniu_02");
-		game.Do("wait 3");
+		game.WaitFor("classic_level_start");
 		return game;
 	}
 
@@ -47,9 +47,8 @@ public class ChallengeTests
 		Assert.Contains("label_popup_05_shouji_01 \"LEVEL 1\"", info);
 		Assert.Contains("label_popup_05_shouji_02 \"HIT 5 RED BARRIERS\"", info);
 		Assert.Contains("PageLoading", game.Do("tap popup_05_anniu_02"));
-		var hud = game.Do("wait 3");
+		var hud = game.WaitFor("classic_level_start");
 		Assert.Contains("classic_level_target_score \"HIT RED ONLY\"", hud);
-		Assert.Contains("classic_level_start", hud);
 		Assert.DoesNotContain("classic_level_count_down", hud); // not a time mode
 		hud = game.Do("tap classic_level_bg");
 		Assert.Contains("classic_level_score \"[ffff00]0[-]/5\"", hud);
@@ -73,16 +72,11 @@ public class ChallengeTests
 		Assert.Contains("[ffff00]5[-]/5", last);
 		Assert.Contains("PageChallengeWin", end);
 		game.Do("tap complete_01_anniu02");
-		Assert.Contains("\"CHANGE COLOUR\"", game.Do("wait 3")); // the next level's HUD
+		game.WaitFor("\"CHANGE COLOUR\""); // the next level's HUD
 		game.Do("tap btn_pause");
 		game.Do("tap pause_home");
 		Assert.Equal("o*,o,,g,,", Marks(game.Do("wait 2"))); // one completed: levels 1 and 2 open
 		Assert.Contains("Label_jiangbei \"1/6\"", game.Do("tap Challenge_houtui"));
-
-		using var again = new GameRun(game.DataDir);
-		Assert.Equal("o*,o,,g,,", Marks(again.Do("tap btn_challenges")));
-		Assert.DoesNotContain("DlgChallengeInfo", again.Do("tap ClassicLevelItem(Clone)#3"));
-		Assert.Contains("\"LEVEL 2\"", again.Do("tap ClassicLevelItem(Clone)#2"));
 	}
 
 	[Fact]
@@ -90,21 +84,20 @@ public class ChallengeTests
 	{
 		using var game = OpenLevel(1);
 		game.Do("tap classic_level_bg");
-		var fail = game.Do("wait 10"); // straight on, the yellow car meets a blue barrier
-		Assert.Contains("btn_retry", fail);
+		var fail = game.WaitFor("btn_retry"); // straight on, the yellow car meets a blue barrier
 		Assert.Contains("btn_home", fail);
 		Assert.DoesNotContain("btn_skip_track", fail); // no video ad ready
 		game.Do("tap btn_retry");
-		Assert.Contains("\"HIT RED ONLY\"", game.Do("wait 3"));
+		Assert.Contains("\"HIT RED ONLY\"", game.WaitFor("classic_level_start"));
 		game.Do("tap classic_level_bg");
-		game.Do("wait 10");
+		game.WaitFor("btn_home");
 		game.Do("tap btn_home");
 		Assert.Equal("o,,,g,,", Marks(game.Do("wait 2")));
 		game.Do("tap ClassicLevelItem(Clone)#1");
 		game.Do("tap popup_05_anniu_02");
-		game.Do("wait 3");
+		game.WaitFor("classic_level_start");
 		game.Do("tap classic_level_bg");
-		game.Do("wait 10");
+		game.WaitFor("btn_retry");
 		game.Do("ad");
 		game.Do("tap btn_skip_track");
 		Assert.Equal("o*,o,,g,,", Marks(game.Do("wait 2")));

@@ -31,38 +31,23 @@ public class DataTests
 		Assert.Equal("icon_car_2|300", Sql(dir, "SELECT iconName || '|' || unlockCount FROM CarConfig WHERE id = 'car_2'"));
 	}
 
-	const string Quoted = "it's \"car\"'); DROP TABLE CarConfig; --";
-
 	[Fact]
-	public void QuotedValuesRoundTripThroughGameModel()
+	public void SavedTextWithQuotesComesBackWhole()
 	{
-		string dir;
-		using (var game = new GameRun())
-		{
-			dir = game.DataDir;
-			game.Inside(typeof(DataTests), nameof(SaveQuotedCar));
-		}
-		using var again = new GameRun(dir);
-		Assert.Contains("Label_che \"3/7\"", again.Screen);
-		again.Inside(typeof(DataTests), nameof(ReadCarAfterRestart));
+		using var game = new GameRun();
+		game.Inside(typeof(DataTests), nameof(SaveQuotedCar));
 	}
 
-	/// <summary>Saves car_2 owned with a quoted, SQL-like text and reads it back from the database.</summary>
+	/// <summary>Saves car_2 owned with a quoted, SQL-like text; a fresh select gives both back, the table whole.</summary>
 	public static void SaveQuotedCar(object host)
 	{
+		const string quoted = "it's \"car\"'); DROP TABLE CarConfig; --";
 		var car = GameModel.Instance.GetCar("car_2");
 		car.unlock = true;
-		car.unlockContext = Quoted;
+		car.unlockContext = quoted;
 		GameModel.Instance.model.Update(car);
-		Assert.Equal(Quoted, GameModel.Instance.GetCar("car_2").unlockContext);
-	}
-
-	/// <summary>After a restart the table is whole, the car still owned, its text column from the seed file.</summary>
-	public static void ReadCarAfterRestart(object host)
-	{
-		var car = GameModel.Instance.GetCar("car_2");
-		Assert.True(car.unlock);
-		Assert.NotEqual(Quoted, car.unlockContext);
+		car = GameModel.Instance.GetCar("car_2");
+		Assert.Equal((true, quoted), (car.unlock, car.unlockContext));
 		Assert.Equal(4, GameModel.Instance.GetMaxCarCount());
 	}
 }

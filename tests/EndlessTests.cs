@@ -1,4 +1,3 @@
-using System.IO;
 using Control;
 using game.mode;
 using SpeedCar.FingerInput;
@@ -45,19 +44,17 @@ public class EndlessTests
 	{
 		using var game = StartRun();
 		// Unsteered: 7 points on the first road, then yellow into the blue barrier of the next.
-		var screen = game.Do("wait 9");
-		Assert.Contains("PageRevive", screen);
+		var screen = game.WaitFor("PageRevive");
 		Assert.Contains("label_revive_shuzi \"7\"", screen);
 		Assert.Contains("label_revive_quan \"ROAD 1\"", screen);
 		Assert.Contains("revive_new_best_score", screen);
 		Assert.Contains("revive_reward_count \"+10\"", screen);
-		var prefs = File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.json"));
-		Assert.Contains("\"endless_best_score\":7", prefs);
-		Assert.Contains("\"gold_count\":13", prefs);
+		Assert.Equal(("7", "13"), (game.Saved("endless_best_score"), game.Saved("gold_count")));
+		Assert.Null(game.Saved("level_score")); // per-run values are not saved
 		game.Do("tap btn_revive_retry");
 		Assert.Contains("lb_best_score \"7\"", game.Do("wait 1"));
 		game.Do("back"); // claims the daily bonus offered after a finished run
-		// The next run starts afresh, and back does not leave it for the main page.
+		// The next run starts afresh (the per-run values cleared, the HUD hearing it), and back does not leave it for the main page.
 		Assert.Contains("endless_level_circle \"ROAD 0\"", game.Do("tap Main_bg"));
 		screen = game.Do("back");
 		Assert.Contains("PageInGameEndless", screen);
@@ -69,8 +66,7 @@ public class EndlessTests
 	{
 		using var game = StartRun();
 		game.Do("ad");
-		var screen = game.Do("wait 9");
-		Assert.Contains("btn_revive_video_AD", screen);
+		var screen = game.WaitFor("btn_revive_video_AD");
 		Assert.Contains("revive_xutiao_02", screen);
 		Assert.Contains("revive_level_bg", game.Do("tap btn_revive_video_AD"));
 		game.Do("tap revive_level_bg");
@@ -79,9 +75,9 @@ public class EndlessTests
 		screen = game.Do("wait 2");
 		Assert.Contains("PageInGameEndless", screen);
 		Assert.Contains("endless_level_score \"7\"", screen);
-		Assert.Contains("\"revive_count\":1", File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.json")));
+		Assert.Equal("1", game.Saved("revive_count"));
 		// Once invincibility ends the right lane crashes again.
-		Assert.Contains("btn_revive_retry", game.Do("wait 8"));
+		game.WaitFor("btn_revive_retry", 8);
 	}
 
 	[Fact]
@@ -100,13 +96,12 @@ public class EndlessTests
 	}
 
 	[Fact]
-	public void ItemRules()
+	public void ItemsScoreChangeColourPayCoinsOrCrashByTheirRules()
 	{
 		using var game = StartRun();
 		game.Inside(typeof(EndlessTests), nameof(ItemRulesBody));
 	}
 
-#pragma warning disable xUnit1013 // run inside the game by ItemRules
 	public static void ItemRulesBody(object host)
 	{
 		var h = (GameHost)host;

@@ -1,14 +1,12 @@
-using System.IO;
 using Song.Unity.GameObjects;
 using UnityEngine;
 using Xunit;
 
-#pragma warning disable xUnit1013 // public static bodies run inside the game through GameRun.Inside
-
 /// <summary>
 /// The rules the game's own framework carries, through the game: the form back stack
 /// (pages hiding pages, fixed forms closing with their page, ReverseChange freezing, OnFront),
-/// key-values with their listeners and saved prefs, pools and schedules.
+/// pools and schedules. Key-values are read through the jobs: listeners by the settings icons
+/// and the HUD of a new run, saved and per-run values by the crash and saved-progress tests.
 /// </summary>
 public class FrameworkTests
 {
@@ -35,38 +33,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void KeyValuesReachTheirListenersAndOnlySavedOnesSurvive()
-	{
-		string dir;
-		using (var game = new GameRun())
-		{
-			dir = game.DataDir;
-			string setting = game.Do("tap btn_setting");
-			Assert.Contains("shengyin_on", setting);           // defaults: sound and music on
-			Assert.Contains("yinyue_on", setting);
-			Assert.Contains("yinyue_off", game.Do("tap yinyue_t"));
-			game.Do("tap Setting_Label_x");
-			game.Do("tap Main_bg");
-			game.Do("tap tutor_bg");
-			Assert.DoesNotContain("endless_level_score \"0\"", game.Do("wait 2"));
-			game.Do("tap btn_pause");
-			game.Do("tap pause_home");
-			game.Do("wait 1");
-			game.Do("tap Main_bg");
-			// A new run clears the per-run score, and its listener redraws the HUD.
-			Assert.Contains("endless_level_score \"0\"", game.Do("tap tutor_bg"));
-		}
-		Assert.DoesNotContain("level_score", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.json")));
-		using (var game = new GameRun(dir))
-		{
-			string setting = game.Do("tap btn_setting");
-			Assert.Contains("yinyue_off", setting);
-			Assert.Contains("shengyin_on", setting);
-		}
-	}
-
-	[Fact]
-	public void PoolsAndSchedules()
+	public void PooledItemsComeBackAndSchedulesTickPauseAndCancel()
 	{
 		using var game = new GameRun();
 		game.Inside(typeof(FrameworkTests), nameof(PoolsAndSchedulesInside));

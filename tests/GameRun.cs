@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.Json.Nodes;
 using Xunit;
 
 // Games share static state (singletons, settings), so each test runs its own game in a fresh
@@ -38,13 +39,47 @@ public sealed class GameRun : IDisposable
 	/// <summary>Starts a game; a null folder means a new, empty one.</summary>
 	public GameRun(string dataDir = null, params string[] switches)
 	{
-		DataDir = dataDir ?? Directory.CreateTempSubdirectory("speedcar-").FullName;
+		DataDir = dataDir ?? Seed(null);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataDir);
 		var hostType = context.LoadFromAssemblyName(new AssemblyName("SpeedCar")).GetType("GameHost", true);
 		try { host = Activator.CreateInstance(hostType, new object[] { switches }); }
 		catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); throw; }
 		execute = hostType.GetMethod("Execute");
 		Do("screen");
+	}
+
+	/// <summary>
+	/// A data folder (a new one for null) whose saved prefs also hold these values, ints as ints and
+	/// the rest as text, the way PlayerPrefs keeps them.
+	/// </summary>
+	public static string Seed(string dataDir, params (string key, object value)[] prefs)
+	{
+		dataDir ??= Directory.CreateTempSubdirectory("speedcar-").FullName;
+		string path = Path.Combine(dataDir, "PlayerPrefs.json");
+		var saved = JsonNode.Parse(File.Exists(path) ? File.ReadAllText(path) : "{}");
+		foreach (var (key, value) in prefs)
+		{
+			string part = value is int ? "ints" : "strings";
+			saved[part] ??= new JsonObject();
+			saved[part][key] = value is int i ? i : value.ToString();
+		}
+		File.WriteAllText(path, saved.ToJsonString());
+		return dataDir;
+	}
+
+	/// <summary>A saved pref as text (bools as 0 or 1), null if never saved.</summary>
+	public string Saved(string key)
+	{
+		var saved = JsonNode.Parse(File.ReadAllText(Path.Combine(DataDir, "PlayerPrefs.json")));
+		return (saved["ints"]?[key] ?? saved["strings"]?[key])?.ToString();
+	}
+
+	/// <summary>Lets the game run until the screen shows text (at most the given seconds).</summary>
+	public string WaitFor(string text, float seconds = 30)
+	{
+		for (float t = 0; t < seconds && !Screen.Contains(text); t += 0.5f) Do("wait 0.5");
+		Assert.Contains(text, Screen);
+		return Screen;
 	}
 
 	/// <summary>Runs one host command and returns the screen printed after it.</summary>

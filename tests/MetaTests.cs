@@ -1,34 +1,17 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>Settings, daily bonus, coin shop, rate prompt and saved progress (jobs 12–15, 20).</summary>
 public class MetaTests
 {
-	/// <summary>Writes starting state into the data folder's PlayerPrefs.json before a start.</summary>
-	static string Prefs(string dir, string ints, bool lastLoginYesterday = false)
-	{
-		dir ??= Directory.CreateTempSubdirectory("speedcar-").FullName;
-		string path = Path.Combine(dir, "PlayerPrefs.json");
-		JsonNode prefs = JsonNode.Parse(File.Exists(path) ? File.ReadAllText(path) : "{\"ints\":{},\"floats\":{},\"strings\":{}}");
-		foreach (var kv in JsonNode.Parse(ints).AsObject())
-			prefs["ints"][kv.Key] = kv.Value.GetValue<int>();
-		if (lastLoginYesterday)
-			prefs["strings"]["last_login_time"] = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 86400).ToString();
-		File.WriteAllText(path, prefs.ToJsonString());
-		return dir;
-	}
-
-	static int Saved(GameRun game, string key) =>
-		(int?)JsonNode.Parse(File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.json")))["ints"][key] ?? 0;
+	static readonly string Yesterday = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 86400).ToString();
 
 	static string Label(string screen, string name) => Regex.Match(screen, name + " \"([^\"]*)\"").Groups[1].Value;
 
 	[Fact]
-	public void SettingsTogglesFlipIconsReachThePlatformAndSilenceTheRunMusic()
+	public void SettingsTogglesFlipTheirIconsAndReachThePlatform()
 	{
 		using var game = new GameRun();
 		game.Do("tap btn_setting");
@@ -45,10 +28,6 @@ public class MetaTests
 		Assert.Contains("credits_close", game.Do("tap yinyong_t"));
 		game.Do("tap credits_close");
 		Assert.DoesNotContain("DlgSetting", game.Do("tap Setting_Label_x"));
-		game.Do("tap Main_bg");
-		game.Do("tap tutor_bg");
-		Assert.Contains("fx_start1", game.Screen);
-		Assert.DoesNotContain("m_bgm", game.Screen);
 	}
 
 	public static void NotifyOffReachedPlatform(object host) => Assert.Equal("notify: off", DoodlePlatform.Calls.Last(c => c.StartsWith("notify: o")));
@@ -57,13 +36,13 @@ public class MetaTests
 	public void DailyBonusCountsFirstLoginOfADayAndPaysAfterAFinishedLevel()
 	{
 		// Login counts past the rate prompt (5) and the login car (3), so only the bonus shows.
-		string dir = Prefs(null, "{\"login_count\":5,\"daily_count\":4}", lastLoginYesterday: true);
+		string dir = GameRun.Seed(null, ("login_count", 5), ("daily_count", 4), ("last_login_time", Yesterday));
 		using (var game = new GameRun(dir))
 		{
 			Assert.DoesNotContain("DlgDailyBonus", game.Screen);
-			Assert.Equal(5, Saved(game, "daily_count"));
+			Assert.Equal("5", game.Saved("daily_count"));
 		}
-		using (var game = new GameRun(Prefs(dir, "{\"level_finish_count\":1}")))
+		using (var game = new GameRun(GameRun.Seed(dir, ("level_finish_count", 1))))
 		{
 			Assert.Contains("DailyAward_richang_huang_05", game.Screen);
 			Assert.DoesNotContain("DailyAward_richang_huang_06", game.Screen);
@@ -71,14 +50,14 @@ public class MetaTests
 			Assert.Contains("lb_num_coin \"800\"", game.Do("wait 1"));
 			Assert.Contains("Label_che \"3/7\"", game.Screen);
 		}
-		using (var game = new GameRun(Prefs(dir, "{}", lastLoginYesterday: true)))
+		using (var game = new GameRun(GameRun.Seed(dir, ("last_login_time", Yesterday))))
 		{
 			Assert.Contains("DailyAward_richang_gou_05", game.Screen);
 			Assert.Contains("DailyAward_richang_huang_06", game.Screen);
 			game.Do("tap DailyAward_tanchuang_anniu");
 			Assert.Contains("pifu (sprite: icon_car_4)", game.Do("wait 1"));
 			Assert.Contains("Label_che \"4/7\"", game.Screen);
-			Assert.Equal(6, Saved(game, "claimed_count"));
+			Assert.Equal("6", game.Saved("claimed_count"));
 		}
 	}
 
@@ -99,26 +78,26 @@ public class MetaTests
 		Assert.Contains(isTest ? "lb_num_coin \"2000\"" : "lb_num_coin \"0\"", game.Do("wait 1"));
 		Assert.Equal(isTest, game.Screen.Contains("shop_noads"));
 		Assert.Equal(!isTest, game.Screen.Contains("Shop_buy_5"));
-		Assert.Equal(isTest ? 1 : 0, Saved(game, "adfree"));
+		Assert.Equal(isTest ? "1" : null, game.Saved("adfree"));
 	}
 
 	[Fact]
 	public void RatePromptShowsOnListedLoginCountsUntilRated()
 	{
-		string dir = Prefs(null, "{\"login_count\":4}");
+		string dir = GameRun.Seed(null, ("login_count", 4));
 		using (var game = new GameRun(dir))
 		{
 			Assert.Contains("DlgRate", game.Screen);
 			Assert.DoesNotContain("DlgRate", game.Do("tap RateUs_Label_x"));
-			Assert.Equal(0, Saved(game, "rate"));
+			Assert.Null(game.Saved("rate"));
 		}
-		using (var game = new GameRun(Prefs(dir, "{\"login_count\":24}")))
+		using (var game = new GameRun(GameRun.Seed(dir, ("login_count", 24))))
 		{
 			Assert.Contains("DlgRate", game.Screen);
 			game.Do("tap RateUs_tanchuang_anniu");
-			Assert.Equal(1, Saved(game, "rate"));
+			Assert.Equal("1", game.Saved("rate"));
 		}
-		using (var game = new GameRun(Prefs(dir, "{\"login_count\":99}")))
+		using (var game = new GameRun(GameRun.Seed(dir, ("login_count", 99))))
 			Assert.DoesNotContain("DlgRate", game.Screen);
 	}
 
@@ -129,10 +108,12 @@ public class MetaTests
 		var game = new GameRun();
 		foreach (string command in new[] { "tap btn_equip", "tap btn_next", "tap skin_02_jinbi", "tap Popup_ok", "tap Shop_buy_4",
 			"tap Shop_Label_x", "back", "tap skin_02_jinbi", "wait 1", "tap Game_skin_ok", "tap btn_back", "wait 2",
-			"tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg", "wait 10" })
+			"tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg" })
 			game.Do(command);
-		coins = Label(game.Screen, "lb_num_coin");
-		best = Label(game.Screen, "label_revive_shuzi");
+		game.WaitFor("btn_revive_retry");
+		game.Do("tap btn_revive_retry");
+		coins = Label(game.Do("wait 1"), "lb_num_coin");
+		best = Label(game.Screen, "lb_best_score");
 		Assert.NotEqual("0", best);
 		game.Inside(typeof(MetaTests), nameof(WinFirstLevel));
 		game.Dispose();

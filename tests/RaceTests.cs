@@ -9,13 +9,13 @@ public class RaceTests
 	{
 		using var game = new GameRun(null, "Release.raceMode=true");
 		game.Do("tap btn_race_mode");
-		Assert.Contains("lb_tap_to_start", game.Do("wait 1"));
+		game.WaitFor("lb_tap_to_start");
 		Assert.DoesNotContain("lb_tap_to_start", game.Do("tap collider_bg"));
 		game.Inside(typeof(RaceTests), nameof(BothCarsMove));
 		game.Do("tap btn_pause");
 		Assert.Contains("PageMain", game.Do("tap pause_home") + game.Do("wait 1"));
 		game.Do("tap btn_race_mode");
-		Assert.Contains("lb_tap_to_start", game.Do("wait 1"));
+		game.WaitFor("lb_tap_to_start");
 	}
 
 	public static void BothCarsMove(object host)
@@ -33,7 +33,7 @@ public class RaceTests
 	{
 		using var game = new GameRun(null, "Release.raceMode=true");
 		game.Do("tap btn_race_mode");
-		game.Do("wait 1");
+		game.WaitFor("lb_tap_to_start");
 		game.Do("tap collider_bg");
 		string screen = game.Do("wait 20");
 		Assert.Contains("fx_win", screen);

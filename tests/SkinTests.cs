@@ -1,23 +1,12 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class SkinTests
 {
-	/// <summary>A fresh data folder whose saved prefs hold these ints and strings (JSON bodies).</summary>
-	static string Saved(string ints, string strings)
-	{
-		var dir = Directory.CreateTempSubdirectory("speedcar-").FullName;
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"ints\":{" + ints + "},\"floats\":{},\"strings\":{" + strings + "}}");
-		return dir;
-	}
-
-	static string Prefs(GameRun game) => File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.json"));
-
 	[Fact]
 	public void ShopBrowsesBuysUsesPaysTheVideoOnceAndGoesBack()
 	{
-		using var game = new GameRun(Saved("\"gold_count\":700", ""));
+		using var game = new GameRun(GameRun.Seed(null, ("gold_count", 700)));
 		Assert.Contains("label_skin_02_shuliang \"1/4\"\n  skin_02_huan_01\n  skin_02_huan_02\n  label_skin_02_used", game.Do("tap btn_equip"));
 		Assert.Contains("\"4/4\"", game.Do("tap skin_02_huan_01"));
 		Assert.Contains("\"1/4\"", game.Do("drag skin_02_beijing -200"));
@@ -35,8 +24,7 @@ public class SkinTests
 		Assert.DoesNotContain("DlgNotEnoughGold", game.Do("back"));
 		game.Do("back");
 		Assert.Contains("Label_che \"3/7\"", game.Do("wait 1"));
-		Assert.Contains("\"gold_count\":250", Prefs(game));
-		Assert.Contains("\"road_config\":\"road_2\",\"tail_config\":\"tail_2\"", Prefs(game));
+		Assert.Equal(("250", "road_2", "tail_2"), (game.Saved("gold_count"), game.Saved("road_config"), game.Saved("tail_config")));
 		game.Do("tap Main_bg");
 		game.Do("tap tutor_bg");
 		game.Inside(typeof(Check), nameof(Check.MapHasRoad2));
@@ -54,10 +42,7 @@ public class SkinTests
 	[Fact]
 	public void ThirdLoginUnlocksTheCounterCarWithItsDialogAndSortsItFirst()
 	{
-		string dir;
-		using (var first = new GameRun()) dir = first.DataDir;
-		new GameRun(dir).Dispose();
-		using var game = new GameRun(dir);
+		using var game = new GameRun(GameRun.Seed(null, ("login_count", 2)));
 		Assert.Contains("DlgNewSkinUnlock\n  pifu (sprite: icon_car_3)", game.Screen);
 		Assert.Contains("Label_che \"3/7\"", game.Screen); // car_4 (daily bonus) stays locked
 		Assert.DoesNotContain("tutor_bg", game.Do("tap Main_bg"));
@@ -69,7 +54,7 @@ public class SkinTests
 	[Fact]
 	public void APairSharingOnlyTheRoadIsNotInUseAndACounterAtZeroShowsItsTarget()
 	{
-		using var game = new GameRun(Saved("", "\"road_config\":\"road_2\",\"tail_config\":\"tail_1\""));
+		using var game = new GameRun(GameRun.Seed(null, ("road_config", "road_2"), ("tail_config", "tail_1")));
 		game.Do("tap btn_equip");
 		Assert.Contains("label_skin_02_shuliang \"1/3\"\n  skin_02_huan_01\n  skin_02_huan_02\n  skin_02_shiyong\n", game.Do("tap btn_road_tail"));
 		// a counter not raised yet still shows its target and text

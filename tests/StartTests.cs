@@ -1,28 +1,19 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-#pragma warning disable xUnit1013 // public static bodies run inside the game through GameRun.Inside
-
 /// <summary>
 /// Jobs 1, 2, 16, 18 and 19: the start, the first run, the back key, the developer switches and
 /// the sounds, played the way the example host plays them.
 /// </summary>
 public class StartTests
 {
-	/// <summary>Lets the run drive until it crashes into the revive page.</summary>
-	static void PlayToCrash(GameRun game)
-	{
-		for (int i = 0; i < 30 && !game.Screen.Contains("btn_revive_retry"); i++) game.Do("wait 1");
-		Assert.Contains("PageRevive", game.Screen);
-	}
-
 	[Fact]
-	public void StartLoadsToTheMainPageWithTheSavedCountsAndTheNewBadge()
+	public void TheMainPageShowsBestScoreLevelsSkinsCoinsAndTheNewBadge()
 	{
-		string dir;
-		using (var game = new GameRun())
+		// One run short of the fifth finished run, which unlocks the road "FINISH 5 RUNS".
+		string dir = GameRun.Seed(null, ("level_finish_count", 4));
+		using (var game = new GameRun(dir))
 		{
-			dir = game.DataDir;
 			Assert.Contains("lb_best_score \"0\"", game.Screen);
 			Assert.Contains("Label_jiangbei \"0/6\"", game.Screen);
 			Assert.Contains("Label_che \"2/7\"", game.Screen);
@@ -30,17 +21,9 @@ public class StartTests
 			Assert.DoesNotContain("icon_new", game.Screen);
 			Assert.DoesNotContain("btn_ad_test", game.Screen);
 			game.Inside(typeof(StartTests), nameof(LoadingBarFollowedTheSwitch));
-			// Five finished runs unlock the road "FINISH 5 RUNS", not yet seen in the shop.
 			game.Do("tap Main_bg");
 			game.Do("tap tutor_bg");
-			for (int run = 1; run <= 5; run++)
-			{
-				PlayToCrash(game);
-				if (run == 5) break;
-				game.Do("tap btn_revive_retry");
-				game.Do("wait 1");
-				game.Do("tap Main_bg");
-			}
+			game.WaitFor("btn_revive_retry");
 		}
 		using (var game = new GameRun(dir))
 		{
@@ -69,7 +52,7 @@ public class StartTests
 			Assert.Contains("FixedTutor", tutor);
 			Assert.DoesNotContain("PageInGameEndless", tutor);
 			Assert.Contains("PageInGameEndless", game.Do("tap tutor_bg"));
-			PlayToCrash(game);
+			game.WaitFor("btn_revive_retry");
 		}
 		using (var game = new GameRun(dir))
 		{
