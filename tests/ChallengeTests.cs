@@ -104,8 +104,9 @@ public class ChallengeTests
 	}
 
 	[Theory]
-	// Blue mode, straight on: of many hits only the first (blue) barrier scores; the crash fails.
-	[InlineData(5, false, "[ffff00]1[-]/8", "fx_yellow3", "PageChallengeFail")]
+	// Blue mode, straight on: the blue barrier and the specials score, the yellow barriers hit
+	// do not; the crash fails.
+	[InlineData(5, false, "[ffff00]3[-]/8", "fx_yellow3", "PageChallengeFail")]
 	// Change mode, straight on: the two colour changes score, the red barriers hit do not.
 	[InlineData(2, false, "[ffff00]2[-]/3", "fx_red4", "PageChallengeFail")]
 	// Score 20 in 30 s, steering clear: the countdown runs out below the target.

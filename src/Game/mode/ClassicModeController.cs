@@ -76,12 +76,12 @@ namespace game.mode
                 case GameEvent.CollideSpecialRed:
                 case GameEvent.CollideSpecialYellow:
                 case GameEvent.CollideSpecialBlue:
-                    if (Mode == GameMode.Change || Mode == GameMode.TimeCircle || IsChangeModeNotScore(HitColor(e)))
+                    if (Mode == GameMode.Change || Mode == GameMode.TimeCircle)
                     {
                     }
                     else if (Mode == GameMode.Red || Mode == GameMode.Yellow || Mode == GameMode.Blue)
                     {
-                        // The colour modes add the combo without raising it.
+                        // The colour modes add the combo without raising it, whatever the colour.
                         AddPoints(addScore);
                     }
                     else
