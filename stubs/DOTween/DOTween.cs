@@ -77,19 +77,8 @@ namespace DG.Tweening
 			}
 		}
 
-		/// <summary>Stops for good; with complete, first jumps to the end, running pending callbacks.</summary>
-		public void Kill(bool complete = false)
-		{
-			if (!active) return;
-			if (complete)
-			{
-				float from = started ? pos : -1f;
-				started = true;
-				pos = Duration;
-				Apply(from, Duration);
-			}
-			active = false;
-		}
+		/// <summary>Stops for good, where it is (the game never asks to complete it first).</summary>
+		public void Kill(bool complete = false) { active = false; }
 	}
 
 	/// <summary>Moves one value from where it is when the tween begins to its end value, linearly.</summary>

@@ -33,7 +33,6 @@ namespace Dreamteck.Splines
 
 		public SplineResult Evaluate(double percent)
 		{
-			if (points.Length < 2) return new SplineResult { position = points.Length > 0 ? World(0) : transform.position, direction = transform.forward };
 			float left = (float)(System.Math.Min(1, System.Math.Max(0, percent)) * CalculateLength());
 			for (int i = 1; ; i++)
 			{
@@ -58,11 +57,11 @@ namespace Dreamteck.Splines
 		}
 	}
 
-	/// <summary>Builds a flat road mesh of the given width along the SplineComputer on this object or below it.</summary>
+	/// <summary>Builds a flat road mesh, 10 wide in 40 segments, along the SplineComputer on this object or below it.</summary>
 	public class PathGenerator : MonoBehaviour
 	{
-		public float size = 10f;
-		public int segments = 40;
+		const float size = 10f;
+		const int segments = 40;
 
 		public void Rebuild(bool sampleComputer)
 		{

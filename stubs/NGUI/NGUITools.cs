@@ -17,13 +17,6 @@ public static class NGUITools
 		if (comp == null) comp = go.AddComponent<T>();
 		return comp;
 	}
-
-	/// <summary>Size in virtual pixels of the container's widget, else of the screen.</summary>
-	internal static Vector2 AreaSize(GameObject container)
-	{
-		UIWidget widget = container != null ? container.GetComponent<UIWidget>() : null;
-		return widget != null ? new Vector2(widget.width, widget.height) : new Vector2(Screen.width, Screen.height);
-	}
 }
 
 /// <summary>Sits on the UI camera; sends touch events to the touched object's scripts.</summary>

@@ -2,100 +2,62 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Sizes its widget (or, without one, its scale) to relativeSize of the container or the screen.</summary>
+/// <summary>
+/// Keeps the values set on it. Its style stays NGUI's default None (nothing in the game sets
+/// another), with which NGUI resizes nothing either.
+/// </summary>
 public class UIStretch : MonoBehaviour
 {
-	public enum Style { None, Horizontal, Vertical, Both }
-	public Style style = Style.None;
 	public Camera uiCamera;
 	public GameObject container;
 	public Vector2 relativeSize = Vector2.one;
 
-	void Update() { Resize(); }
-
-	public void Resize()
-	{
-		if (style == Style.None) return;
-		Vector2 size = NGUITools.AreaSize(container);
-		float x = size.x * relativeSize.x, y = size.y * relativeSize.y;
-		bool horizontal = style != Style.Vertical, vertical = style != Style.Horizontal;
-		var widget = GetComponent<UIWidget>();
-		if (widget != null)
-		{
-			if (horizontal) widget.width = Mathf.RoundToInt(x);
-			if (vertical) widget.height = Mathf.RoundToInt(y);
-			return;
-		}
-		Vector3 s = transform.localScale;
-		transform.localScale = new Vector3(horizontal ? x : s.x, vertical ? y : s.y, s.z);
-	}
+	public void Resize() { }
 }
 
-/// <summary>Places its object at a side of the container (or screen) plus relativeOffset of its size.</summary>
+/// <summary>
+/// Places its object at the centre of the screen (NGUI's default side and container, the only ones
+/// the game uses) plus relativeOffset of the screen's size.
+/// </summary>
 public class UIAnchor : MonoBehaviour
 {
-	public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
-	public Side side = Side.Center;
 	public Camera uiCamera;
-	public GameObject container;
-	public Vector2 relativeOffset = Vector2.zero;
+	public Vector2 relativeOffset;
 
 	void Update() { rePosition(); }
 
 	public void rePosition()
 	{
-		Vector2 size = NGUITools.AreaSize(container);
-		float sx = side == Side.BottomLeft || side == Side.Left || side == Side.TopLeft ? -0.5f
-			: side == Side.BottomRight || side == Side.Right || side == Side.TopRight ? 0.5f : 0f;
-		float sy = side == Side.BottomLeft || side == Side.Bottom || side == Side.BottomRight ? -0.5f
-			: side == Side.TopLeft || side == Side.Top || side == Side.TopRight ? 0.5f : 0f;
-		float z = transform.localPosition.z;
-		transform.localPosition = new Vector3((sx + relativeOffset.x) * size.x, (sy + relativeOffset.y) * size.y, z);
+		transform.localPosition = new Vector3(relativeOffset.x * Screen.width, relativeOffset.y * Screen.height, transform.localPosition.z);
 	}
 }
 
-/// <summary>Lays out its active children in cells as big as the largest child widget, row by row;
-/// columns = 0 puts them all in one row.</summary>
+/// <summary>Lays out its active children in one row (NGUI's default of no column limit), each cell
+/// as wide as the widest child widget.</summary>
 public class UITable : MonoBehaviour
 {
-	public int columns;
-	public Vector2 padding = Vector2.zero;
-
 	void Start() { Reposition(); }
 
 	public void Reposition()
 	{
 		var kids = new List<Transform>();
-		float w = 0f, h = 0f;
+		float w = 0f;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform kid = transform.GetChild(i);
 			if (!kid.gameObject.activeSelf) continue;
 			kids.Add(kid);
 			var widget = kid.GetComponent<UIWidget>();
-			if (widget != null) { w = Mathf.Max(w, widget.width); h = Mathf.Max(h, widget.height); }
+			if (widget != null && widget.width > w) w = widget.width;
 		}
-		for (int i = 0; i < kids.Count; i++)
-		{
-			int col = columns > 0 ? i % columns : i, row = columns > 0 ? i / columns : 0;
-			float z = kids[i].localPosition.z;
-			kids[i].localPosition = new Vector3(padding.x + col * (w + 2f * padding.x), -(padding.y + row * (h + 2f * padding.y)), z);
-		}
+		for (int i = 0; i < kids.Count; i++) kids[i].localPosition = new Vector3(i * w, 0f, kids[i].localPosition.z);
 	}
 }
 
-/// <summary>Content that drags move along its movement axis while the component is enabled.</summary>
+/// <summary>Content that drags move sideways (NGUI's default horizontal movement) while the component is enabled.</summary>
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
-	public Movement movement = Movement.Horizontal;
-
-	public void MoveRelative(Vector3 relative)
-	{
-		if (movement == Movement.Horizontal) relative.y = 0f;
-		else if (movement == Movement.Vertical) relative.x = 0f;
-		transform.localPosition += new Vector3(relative.x, relative.y, 0f);
-	}
+	public void MoveRelative(Vector3 relative) { transform.localPosition += new Vector3(relative.x, 0f, 0f); }
 }
 
 /// <summary>Passes drags on its object to the scroll view.</summary>

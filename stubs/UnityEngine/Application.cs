@@ -35,7 +35,6 @@ namespace UnityEngine
 		sealed class Store
 		{
 			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 		static Store store;
@@ -51,14 +50,10 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) => Data.ints.TryGetValue(key, out var v) ? v : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => Data.floats.TryGetValue(key, out var v) ? v : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Data.strings.TryGetValue(key, out var v) ? v : defaultValue;
-		public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; Save(); }
-		public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value; Save(); }
-		public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
-		static void Remove(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
-		public static void DeleteAll() { store = new Store(); Save(); }
+		public static void SetInt(string key, int value) { Data.strings.Remove(key); Data.ints[key] = value; Save(); }
+		public static void SetString(string key, string value) { Data.ints.Remove(key); Data.strings[key] = value; Save(); }
+		public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key);
 		public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
 	}
 
@@ -67,13 +62,12 @@ namespace UnityEngine
 		public static int width => 480;
 		public static int height => 800;
 		public static bool fullScreen { get; set; } = true;
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+		public static int sleepTimeout { get; set; }
 	}
 
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class SystemInfo
@@ -85,11 +79,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Write("Log", message);
-		public static void Log(object message, Object context) => Write("Log", message);
 		public static void LogWarning(object message) => Write("Warning", message);
-		public static void LogWarning(object message, Object context) => Write("Warning", message);
 		public static void LogError(object message) => Write("Error", message);
-		public static void LogError(object message, Object context) => Write("Error", message);
 		public static void LogException(Exception exception) => Write("Exception", exception);
 		static void Write(string kind, object message) => Console.Error.WriteLine("[Unity " + kind + "] " + message);
 	}
@@ -97,10 +88,7 @@ namespace UnityEngine
 	/// <summary>Layers: Default 0, UI 5 and the game's own layers at fixed numbers 8..13.</summary>
 	public struct LayerMask
 	{
-		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "skin", "ui_road", "map", "up", "tail", "top_camera" };
-		public int value { get; set; }
-		public static implicit operator int(LayerMask mask) => mask.value;
-		public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
+		static readonly string[] names = { "Default", "", "", "", "", "UI", "", "", "skin", "ui_road", "map", "up", "tail", "top_camera" };
 		public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
 	}
 }

@@ -7,28 +7,24 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	/// <summary>A running coroutine: a stack of enumerators (nested IEnumerators run inside it).</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal object wait;
 		internal double until;
 		internal int frame;
 		internal bool done;
 	}
 
 	/// <summary>Finishes after a fixed number of frames; progress rises on the way.</summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int frames, elapsed;
 		internal Action onDone;
@@ -52,7 +48,7 @@ namespace UnityEngine
 		internal static readonly List<Camera> cameras = new List<Camera>();
 		internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(Object obj, double due)> pendingDestroy = new List<(Object, double)>();
+		static readonly List<Object> pendingDestroy = new List<Object>();
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		// ---- scene tree ----
@@ -68,40 +64,26 @@ namespace UnityEngine
 			list.Add(t);
 			foreach (var c in t.children) if (all || c.gameObject.selfActive) Collect(c, all, list);
 		}
-		internal static IEnumerable<GameObject> SceneObjects(bool includeInactive = false) =>
-			roots.ToArray().Where(Object.Alive).SelectMany(r => Tree(r.transform, includeInactive)).Select(t => t.gameObject);
-
-		internal static GameObject Find(string name)
-		{
-			if (!name.Contains('/')) return SceneObjects().FirstOrDefault(g => g.name == name);
-			var parts = name.Split('/', 2, StringSplitOptions.None);
-			if (parts[0].Length == 0) parts = parts[1].Split('/', 2);
-			var starts = name.StartsWith("/") ? roots.Where(r => r.activeInHierarchy) : SceneObjects();
-			foreach (var g in starts.Where(g => g.name == parts[0]).ToList())
-			{
-				var t = parts.Length > 1 ? g.transform.Find(parts[1]) : g.transform;
-				if (t is not null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
-		}
+		/// <summary>The objects active in the scene, depth first from each root.</summary>
+		internal static IEnumerable<GameObject> SceneObjects() =>
+			roots.ToArray().Where(Object.Alive).SelectMany(r => Tree(r.transform, false)).Select(t => t.gameObject);
 
 		// ---- messages ----
 		static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
 		/// <summary>The first declaration walking from the most derived type up (invoked virtually).</summary>
-		static MethodInfo Message(Type type, string name, Type[] sig)
+		static MethodInfo Message(Type type, string name)
 		{
 			if (messageCache.TryGetValue((type, name), out var m)) return m;
 			for (var k = type; m == null && k != null && k != typeof(MonoBehaviour); k = k.BaseType)
-				m = k.GetMethod(name, All, null, sig, null);
+				m = k.GetMethod(name, All, null, Type.EmptyTypes, null);
 			return messageCache[(type, name)] = m;
 		}
-		internal static object Call(MonoBehaviour mb, string name) => Invoke(mb, Message(mb.GetType(), name, Type.EmptyTypes), null);
+		internal static object Call(MonoBehaviour mb, string name) => Invoke(mb, Message(mb.GetType(), name), null);
 		static object Invoke(object target, MethodInfo m, object[] args)
 		{
 			if (m == null) return null;
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-			catch (ArgumentException e) { Debug.LogException(e); }
 			return null;
 		}
 
@@ -132,13 +114,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + name + " has no receiver! (" + go.name + ")");
 		}
 
-		/// <summary>Sends a one-argument message (OnApplicationFocus) to every running script.</summary>
-		internal static void Broadcast(string name, object arg)
-		{
-			foreach (var b in behaviours.ToArray())
-				if (b.running && !b.destroyed) Invoke(b, Message(b.GetType(), name, new[] { arg.GetType() }), new[] { arg });
-		}
-
 		// ---- life cycle ----
 		/// <summary>A component has joined the live scene.</summary>
 		internal static void Live(Component c)
@@ -159,7 +134,7 @@ namespace UnityEngine
 				if (mb.destroyed) return;
 				act = mb.gameObject.activeInHierarchy;
 			}
-			if (!act && mb.routines.Count > 0) mb.StopAllCoroutines();
+			if (!act) StopAll(mb);
 			bool run = act && mb.isEnabled && mb.awoken;
 			if (run && !mb.running) { mb.running = true; Call(mb, "OnEnable"); }
 			else if (!run && mb.running) { mb.running = false; Call(mb, "OnDisable"); }
@@ -182,15 +157,16 @@ namespace UnityEngine
 				Debug.LogWarning("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, routine = routine };
+			var c = new Coroutine { owner = mb };
 			c.stack.Push(routine);
 			mb.routines.Add(c);
 			coroutines.Add(c);
-			Resume(c, false);
+			Resume(c);
 			return c;
 		}
 
-		static void Resume(Coroutine c, bool endOfFrame)
+		/// <summary>Runs the coroutine to its next yield: null waits a frame, WaitForSeconds until that much scaled time has passed.</summary>
+		static void Resume(Coroutine c)
 		{
 			while (!c.done)
 			{
@@ -207,44 +183,23 @@ namespace UnityEngine
 				}
 				var y = top.Current;
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				c.wait = y;
-				c.frame = Time.frameCount + (y is WaitForEndOfFrame && !endOfFrame && inFrame ? 0 : 1);
-				if (y is WaitForSeconds w) c.until = Time.timeD + w.seconds;
+				c.frame = Time.frameCount + 1;
+				c.until = y is WaitForSeconds w ? Time.timeD + w.seconds : 0;
 				return;
 			}
 		}
 
-		static bool Ready(Coroutine c, bool endOfFrame)
-		{
-			if (Time.frameCount < c.frame) return false;
-			return c.wait switch
-			{
-				WaitForEndOfFrame _ => endOfFrame,
-				WaitForSeconds _ => !endOfFrame && Time.timeD >= c.until - 1e-6,
-				AsyncOperation op => !endOfFrame && op.isDone,
-				Coroutine other => !endOfFrame && other.done,
-				_ => !endOfFrame,
-			};
-		}
-
-		internal static void Stop(Coroutine c)
+		static void Stop(Coroutine c)
 		{
 			c.done = true;
 			c.owner.routines.Remove(c);
 			coroutines.Remove(c);
 		}
-
-		static void ResumeAll(bool endOfFrame)
-		{
-			foreach (var c in coroutines.ToArray())
-				if (!c.done && Ready(c, endOfFrame)) Resume(c, endOfFrame);
-		}
+		static void StopAll(MonoBehaviour mb) { foreach (var c in mb.routines.ToList()) Stop(c); }
 
 		// ---- the frame ----
-		static bool inFrame;
 		internal static void Frame()
 		{
-			inFrame = true;
 			Time.Advance();
 			Input.Advance();
 			foreach (var op in operations.ToArray()) if (op.Tick()) operations.Remove(op);
@@ -255,27 +210,20 @@ namespace UnityEngine
 					if (Call(b, "Start") is IEnumerator e) StartCoroutine(b, e);
 				}
 			foreach (var b in behaviours.ToArray()) if (b.running && b.started && !b.destroyed) Call(b, "Update");
-			ResumeAll(false);
+			foreach (var c in coroutines.ToArray())
+				if (!c.done && Time.frameCount >= c.frame && Time.timeD >= c.until - 1e-6) Resume(c);
 			foreach (var b in behaviours.ToArray()) if (b.running && b.started && !b.destroyed) Call(b, "LateUpdate");
-			ResumeAll(true);
-			foreach (var p in pendingDestroy.ToArray())
-				if (p.due <= Time.timeD + 1e-6 || !Object.Alive(p.obj)) { pendingDestroy.Remove(p); DestroyNow(p.obj); }
+			foreach (var o in pendingDestroy.ToArray()) { pendingDestroy.Remove(o); DestroyNow(o); }
 			behaviours.RemoveAll(b => b.destroyed);
 			cameras.RemoveAll(c => c.destroyed);
 			roots.RemoveAll(r => r.destroyed);
-			inFrame = false;
 		}
 
 		// ---- destroy ----
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
 			if (!Object.Alive(obj)) return;
-			if (obj is GameObject g && g.asset || obj is Component c && c.gameObject.asset)
-			{
-				Debug.LogWarning("Destroying assets is not permitted: " + obj.name);
-				return;
-			}
-			pendingDestroy.Add((obj, Time.timeD + t));
+			pendingDestroy.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -286,9 +234,6 @@ namespace UnityEngine
 				case GameObject go:
 					DestroyTree(go);
 					if (go.transform.parentT is not null) go.transform.parentT.children.Remove(go.transform); else roots.Remove(go);
-					break;
-				case Transform _:
-					Debug.LogError("Can't destroy Transform component of " + obj.name);
 					break;
 				case Component c:
 					Kill(c);
@@ -312,7 +257,7 @@ namespace UnityEngine
 		{
 			if (c is MonoBehaviour mb && !mb.gameObject.asset)
 			{
-				mb.StopAllCoroutines();
+				StopAll(mb);
 				if (mb.running) { mb.running = false; Call(mb, "OnDisable"); }
 				if (mb.awoken) Call(mb, "OnDestroy");
 			}
@@ -327,31 +272,24 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+		internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is not GameObject && original is not Component)
-			{
-				var o = original.CloneAsset();
-				o.name = original.name + "(Clone)";
-				return o;
-			}
-			var src = original as GameObject ?? ((Component)original).gameObject;
+			var src = (GameObject)original;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var copy = CopyTree(src, map);
 			foreach (var kv in map)
 				if (kv.Key is Component sc && sc is not Transform) CopyFields(sc, kv.Value, map);
 			copy.name = src.name + "(Clone)";
-			if (parent is not null) copy.transform.SetParent(parent, worldStays);
 			if (pos.HasValue) { copy.transform.position = pos.Value; copy.transform.rotation = rot.Value; }
 			var tree = Tree(copy.transform);
 			foreach (var t in tree) t.gameObject.asset = false;
-			if (copy.transform.parentT is null) roots.Add(copy);
+			roots.Add(copy);
 			foreach (var t in tree)
 				foreach (var c in t.gameObject.components)
 					if (c is MonoBehaviour mb) behaviours.Add(mb); else if (c is Camera cam) cameras.Add(cam);
 			Refresh(copy);
-			return original is Component oc ? (Object)map[oc] : copy;
+			return copy;
 		}
 
 		/// <summary>Inert copy of the objects and their components (new instances, so field initializers run).</summary>
@@ -386,10 +324,7 @@ namespace UnityEngine
 		static readonly object Skip = new object();
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		/// <summary>
-		/// Fields Unity would serialize: public or [SerializeField], not static/readonly/[NonSerialized]/delegates;
-		/// plus the backing fields of auto-properties with a public getter and setter.
-		/// </summary>
+		/// <summary>Fields Unity would serialize: public or [SerializeField], not static/readonly/[NonSerialized]/delegates.</summary>
 		internal static FieldInfo[] SerialFields(Type type)
 		{
 			if (fieldCache.TryGetValue(type, out var cached)) return cached;
@@ -398,15 +333,9 @@ namespace UnityEngine
 				foreach (var f in k.GetFields(All))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false) || IsPublicAutoProperty(f)) list.Add(f);
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) list.Add(f);
 				}
 			return fieldCache[type] = list.ToArray();
-		}
-		static bool IsPublicAutoProperty(FieldInfo f)
-		{
-			if (!f.Name.StartsWith("<") || !f.Name.EndsWith(">k__BackingField")) return false;
-			var p = f.DeclaringType.GetProperty(f.Name.Substring(1, f.Name.IndexOf('>') - 1), All);
-			return p?.GetMethod != null && p.GetMethod.IsPublic && p.SetMethod != null && p.SetMethod.IsPublic;
 		}
 		static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 		static bool IsSerializableClass(Type t) => t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
@@ -419,17 +348,17 @@ namespace UnityEngine
 					f.SetValue(target, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 		}
 
-		static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
+		static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
 		{
 			foreach (var f in SerialFields(src.GetType()))
 			{
-				var v = CopyValue(f.GetValue(src), f.FieldType, map, depth);
+				var v = CopyValue(f.GetValue(src), f.FieldType, map);
 				if (v != Skip) f.SetValue(dst, v);
 			}
 		}
 
 		/// <summary>Copies a field value like Unity serialization; references into the copied tree are remapped.</summary>
-		static object CopyValue(object v, Type t, Dictionary<Object, Object> map, int depth)
+		static object CopyValue(object v, Type t, Dictionary<Object, Object> map)
 		{
 			if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
 			if (t.IsArray)
@@ -437,22 +366,22 @@ namespace UnityEngine
 				var et = t.GetElementType();
 				var a = v as Array;
 				var r = Array.CreateInstance(et, a?.Length ?? 0);
-				for (int i = 0; i < r.Length; i++) { var e = CopyValue(a.GetValue(i), et, map, depth + 1); r.SetValue(e == Skip ? null : e, i); }
+				for (int i = 0; i < r.Length; i++) { var e = CopyValue(a.GetValue(i), et, map); r.SetValue(e == Skip ? null : e, i); }
 				return r;
 			}
 			if (IsList(t))
 			{
 				var et = t.GetGenericArguments()[0];
 				var r = (IList)Activator.CreateInstance(t);
-				if (v is IList l) foreach (var x in l) { var e = CopyValue(x, et, map, depth + 1); r.Add(e == Skip ? null : e); }
+				if (v is IList l) foreach (var x in l) { var e = CopyValue(x, et, map); r.Add(e == Skip ? null : e); }
 				return r;
 			}
 			if (v == null) return typeof(Object).IsAssignableFrom(t) || t == typeof(string) ? null : Skip;
 			if (t.IsValueType || t == typeof(string)) return v;
-			if (IsSerializableClass(v.GetType()) && depth < 8)
+			if (IsSerializableClass(v.GetType()))
 			{
 				var r = Activator.CreateInstance(v.GetType(), true);
-				CopyFields(v, r, map, depth + 1);
+				CopyFields(v, r, map);
 				return r;
 			}
 			return Skip;

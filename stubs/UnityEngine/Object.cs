@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public virtual string name { get => objName; set => objName = value; }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => other is Object o ? this == o : other is null && destroyed;
 		public override int GetHashCode() => id;
@@ -26,38 +25,16 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => Alive(o);
 
-		/// <summary>Copy used by Instantiate for objects outside the scene tree (materials, meshes ...).</summary>
-		internal Object CloneAsset()
-		{
-			var o = (Object)MemberwiseClone();
-			o.id = ++nextId;
-			o.PostClone();
-			return o;
-		}
-		internal virtual void PostClone() { }
+		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
 
-		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, false, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Engine.Instantiate(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Engine.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, null, false, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Instantiate(original, parent, false, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-
-		/// <summary>Destroyed at the end of the frame (after t seconds of scaled time).</summary>
-		public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => Engine.DestroyNow(obj);
+		/// <summary>Destroyed at the end of the frame.</summary>
+		public static void Destroy(Object obj) => Engine.Destroy(obj);
+		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		/// <summary>The first component of the type on an active scene object (assets not searched).</summary>
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object FindObjectOfType(Type type) => type == typeof(GameObject)
-			? Engine.SceneObjects().FirstOrDefault()
-			: Engine.SceneObjects().SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-		public static void DontDestroyOnLoad(Object target)
-		{
-			var go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go is not null) go.dontDestroy = true;
-		}
+		public static T FindObjectOfType<T>() where T : Object => Engine.SceneObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault(c => !c.destroyed);
+		/// <summary>The game keeps whole objects (never single components) across scene loads.</summary>
+		public static void DontDestroyOnLoad(Object target) => ((GameObject)target).dontDestroy = true;
 	}
 
 	public sealed class GameObject : Object
@@ -69,12 +46,7 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			Engine.roots.Add(this);
-			foreach (var t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, false) { Engine.roots.Add(this); }
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -99,14 +71,12 @@ namespace UnityEngine
 			foreach (var t in Engine.Tree(transform)) t.gameObject.selfActive = state;
 			Engine.Refresh(this);
 		}
-		public bool CompareTag(string tag) => this.tag == tag;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) is null) AddComponent(req);
+				if (GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(componentType, true);
 			c.gameObject = this;
 			components.Add(c);
@@ -121,26 +91,16 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() => GetComponent(typeof(T)) is T t ? t : default;
-		public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
 		/// <summary>Depth first, this object included; without includeInactive only objects active in the hierarchy.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Engine.Tree(transform, includeInactive).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Engine.Tree(transform, includeInactive).SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
-		public T GetComponentInParent<T>()
-		{
-			for (var t = transform; t is not null; t = t.parentT)
-				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T c) return c;
-			return default;
-		}
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.SendMessage(this, methodName, value, options);
-		public void SendMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, null, options);
 
-		/// <summary>By name, or by path with '/' ("/a/b" starts at a root); active objects only.</summary>
-		public static GameObject Find(string name) => Engine.Find(name);
-		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
+		/// <summary>The first active object with that name.</summary>
+		public static GameObject Find(string name) => Engine.SceneObjects().FirstOrDefault(g => g.name == name);
+		public static GameObject FindWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.tag == tag);
 	}
 
 	public class Component : Object
@@ -148,19 +108,10 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public bool CompareTag(string tag) => gameObject.tag == tag;
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentsInChildren(type, includeInactive);
-		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(methodName, value, options);
-		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, null, options);
 	}
 
 	public class Behaviour : Component
@@ -175,8 +126,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Script base. The engine calls Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy
-	/// and OnApplicationFocus by reflection (the most derived declaration wins).
+	/// Script base. The engine calls Awake, OnEnable, Start, Update, LateUpdate, OnDisable and OnDestroy
+	/// by reflection (the most derived declaration wins).
 	/// </summary>
 	public class MonoBehaviour : Behaviour
 	{
@@ -185,13 +136,10 @@ namespace UnityEngine
 
 		/// <summary>Runs the first step now; refused (null) when the object is inactive, like Unity.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in routines.Where(c => c.routine == routine).ToList()) Engine.Stop(c); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) Engine.Stop(routine); }
-		public void StopAllCoroutines() { foreach (var c in routines.ToList()) Engine.Stop(c); }
 	}
 
 	/// <summary>Position, rotation and scale relative to the parent; world values computed through the parent chain.</summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -212,11 +160,10 @@ namespace UnityEngine
 			get => parentT is null ? lr : parentT.rotation * lr;
 			set => lr = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles { set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentT is null ? ls : Vector3.Scale(parentT.lossyScale, ls);
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
-		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -229,20 +176,13 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) => rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+		/// <summary>Moves along the object's own axes.</summary>
+		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
-			if (p is not null && p.destroyed) p = null;
-			for (var t = p; t is not null; t = t.parentT)
-				if (t == this) { Debug.LogError("SetParent: a transform cannot be its own ancestor: " + name); return; }
 			Vector3 wp = position, wsc = lossyScale;
 			Quaternion wr = rotation;
 			if (parentT is not null) parentT.children.Remove(this); else Engine.roots.Remove(gameObject);
@@ -273,7 +213,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string n) => Find(n);
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -283,14 +222,10 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum Space { World = 0, Self = 1 }
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { HideAndDontSave = 61 }
 }

@@ -13,11 +13,7 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; }
-		public byte[] bytes { get; }
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
-		internal TextAsset(string text, byte[] bytes) { this.text = text; this.bytes = bytes; }
-		public override string ToString() => text;
+		internal TextAsset(string text) { this.text = text; }
 	}
 
 	public sealed class ResourceRequest : AsyncOperation
@@ -29,65 +25,40 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Loads from &lt;AppContext.BaseDirectory&gt;/Assets/Resources (names matched ignoring case):
-	/// &lt;path&gt;.prefab = JSON prefab (an asset GameObject tree that never gets messages), .json/.txt/.bytes =
-	/// TextAsset, any other file = an empty placeholder of the asked type named after the file.
+	/// a GameObject from &lt;path&gt;.prefab (JSON; an asset tree that never gets messages), a TextAsset
+	/// from &lt;path&gt;.json, any other asked type as an empty placeholder named after the file found there.
 	/// </summary>
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
-		static readonly string[] textExtensions = { ".json", ".txt", ".bytes" };
 		static string Root => Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
 
-		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path, Type systemTypeInstance)
+		internal static Object Load(string path, Type type)
 		{
-			var type = systemTypeInstance ?? typeof(Object);
-			var files = Candidates(path);
-			var prefab = files.FirstOrDefault(f => Path.GetExtension(f).Equals(".prefab", StringComparison.OrdinalIgnoreCase));
-			var text = files.FirstOrDefault(f => textExtensions.Contains(Path.GetExtension(f).ToLowerInvariant()));
-			var other = files.FirstOrDefault(f => f != prefab && f != text);
-			bool wantsObject = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type.IsInterface;
-			Object result = null;
-			if (prefab != null && wantsObject)
+			bool prefab = type == typeof(Object) || type == typeof(GameObject), text = type == typeof(TextAsset);
+			var file = Candidates(path).FirstOrDefault(f => Path.GetExtension(f).ToLowerInvariant() switch { ".prefab" => prefab, ".json" => text, _ => !prefab && !text });
+			if (file == null)
 			{
-				var go = (GameObject)Cached(prefab, "", () => PrefabLoader.Load(prefab));
-				result = type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type) as Object;
+				Debug.LogWarning("Resources.Load: nothing at '" + path + "' for " + type.Name);
+				return null;
 			}
-			else if (text != null && (type == typeof(Object) || type == typeof(TextAsset)))
-				result = Cached(text, "", () => new TextAsset(File.ReadAllText(text), File.ReadAllBytes(text)) { name = Path.GetFileNameWithoutExtension(text) });
-			else if ((other ?? text) is string file && type != typeof(TextAsset))
+			if (!cache.TryGetValue(file, out var o) || !o)
 			{
-				var t = type == typeof(Object) ? PlaceholderType(Path.GetExtension(file)) : type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? null : type;
-				if (t != null && !t.IsAbstract)
-					result = Cached(file, t.FullName, () => { var o = (Object)Activator.CreateInstance(t, true); o.name = Path.GetFileNameWithoutExtension(file); return o; });
+				if (prefab) o = PrefabLoader.Load(file);
+				else
+				{
+					o = text ? new TextAsset(File.ReadAllText(file)) : (Object)Activator.CreateInstance(type, true);
+					o.name = Path.GetFileNameWithoutExtension(file);
+				}
+				cache[file] = o;
 			}
-			if (result is null) Debug.LogWarning("Resources.Load: nothing at '" + path + "' for " + type.Name);
-			return result;
-		}
-
-		public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-		public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
-		/// <summary>Nothing to free; done on the next frame.</summary>
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(1);
-
-		static Object Cached(string file, string kind, Func<Object> make)
-		{
-			var key = file + "|" + kind;
-			if (!cache.TryGetValue(key, out var o) || !o) cache[key] = o = make();
 			return o;
 		}
 
-		static Type PlaceholderType(string ext) => ext.ToLowerInvariant() switch
-		{
-			".mat" => typeof(Material),
-			".png" or ".jpg" or ".jpeg" or ".tga" or ".psd" or ".bmp" => typeof(Texture),
-			".wav" or ".mp3" or ".ogg" => typeof(AudioClip),
-			".shader" => typeof(Shader),
-			".fbx" or ".obj" or ".mesh" => typeof(Mesh),
-			_ => typeof(Object),
-		};
+		public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path, typeof(Object)));
+		/// <summary>Nothing to free; done on the next frame.</summary>
+		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(1);
 
 		/// <summary>Files whose name without extension is the last part of the path (folders and names matched ignoring case).</summary>
 		static List<string> Candidates(string path)
@@ -97,7 +68,7 @@ namespace UnityEngine
 			for (int i = 0; i < parts.Length - 1 && dir != null; i++)
 				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Path.GetFileName(d).Equals(parts[i], StringComparison.OrdinalIgnoreCase)) : null;
 			if (dir == null || !Directory.Exists(dir)) return new List<string>();
-			return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta") && Path.GetFileNameWithoutExtension(f).Equals(parts[^1], StringComparison.OrdinalIgnoreCase)).OrderBy(f => f, StringComparer.Ordinal).ToList();
+			return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f).Equals(parts[^1], StringComparison.OrdinalIgnoreCase)).OrderBy(f => f, StringComparer.Ordinal).ToList();
 		}
 	}
 
@@ -105,7 +76,7 @@ namespace UnityEngine
 	/// Builds a prefab's JSON into an asset tree: {"name","tag","layer","active","position","localScale","euler",
 	/// "components":[{"type":..., field or property: value}],"children":[...]}. Values: numbers, strings, bools,
 	/// enum names, [x,y(,z)] vectors, [r,g,b(,a)] colours, {"ref":"child/path"}, {"res":"Resources/path"},
-	/// arrays/lists of these, objects for [Serializable] classes.
+	/// arrays/lists of these, objects for the game's plain classes.
 	/// </summary>
 	internal static class PrefabLoader
 	{
@@ -113,7 +84,7 @@ namespace UnityEngine
 
 		internal static GameObject Load(string file)
 		{
-			using var doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
+			using var doc = JsonDocument.Parse(File.ReadAllText(file));
 			var pending = new List<(Component, JsonElement)>();
 			var root = Build(doc.RootElement, null, 0, pending);
 			foreach (var (c, json) in pending)
@@ -128,9 +99,9 @@ namespace UnityEngine
 		static GameObject Build(JsonElement e, Transform parent, int layer, List<(Component, JsonElement)> pending)
 		{
 			var go = new GameObject(Str(e, "name") ?? "GameObject", true);
-			if (e.TryGetProperty("layer", out var l)) layer = l.ValueKind == JsonValueKind.Number ? l.GetInt32() : LayerMask.NameToLayer(l.GetString());
+			if (e.TryGetProperty("layer", out var l)) layer = LayerMask.NameToLayer(l.GetString());
 			go.layer = layer;
-			go.tag = Str(e, "tag") is string tag && tag != "" ? tag : "Untagged";
+			go.tag = Str(e, "tag") ?? "Untagged";
 			if (e.TryGetProperty("active", out var a)) go.selfActive = a.GetBoolean();
 			if (e.TryGetProperty("position", out var p)) go.transform.localPosition = (Vector3)Convert(p, typeof(Vector3), null);
 			if (e.TryGetProperty("localScale", out var s)) go.transform.localScale = (Vector3)Convert(s, typeof(Vector3), null);
@@ -159,17 +130,12 @@ namespace UnityEngine
 			if (types == null || !types.ContainsKey(name))
 			{
 				types = new Dictionary<string, Type>();
-				var ctx = AssemblyLoadContext.GetLoadContext(typeof(Component).Assembly);
-				foreach (var asm in ctx?.Assemblies ?? AppDomain.CurrentDomain.GetAssemblies())
-				{
-					Type[] all;
-					try { all = asm.GetTypes(); } catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(t => t != null).ToArray(); }
-					foreach (var t in all.Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition))
+				foreach (var asm in AssemblyLoadContext.GetLoadContext(typeof(Component).Assembly).Assemblies)
+					foreach (var t in asm.GetTypes().Where(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition))
 					{
 						types[t.FullName] = t;
 						types.TryAdd(t.Name, t);
 					}
-				}
 			}
 			return types.TryGetValue(name, out var found) ? found : null;
 		}
@@ -179,28 +145,19 @@ namespace UnityEngine
 			for (var k = target.GetType(); k != null; k = k.BaseType)
 			{
 				var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-				try
-				{
-					if (k.GetField(name, flags) is FieldInfo f) { f.SetValue(target, Convert(value, f.FieldType, root)); return; }
-					if (k.GetProperty(name, flags) is PropertyInfo p && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, root)); return; }
-				}
-				catch (Exception e) when (e is FormatException || e is InvalidOperationException || e is ArgumentException || e is TargetInvocationException)
-				{
-					Debug.LogWarning("Prefab " + Path.GetFileName(file) + ": " + target.GetType().Name + "." + name + ": " + (e.InnerException ?? e).Message);
-					return;
-				}
+				if (k.GetField(name, flags) is FieldInfo f) { f.SetValue(target, Convert(value, f.FieldType, root)); return; }
+				if (k.GetProperty(name, flags) is PropertyInfo p && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, root)); return; }
 			}
 			Debug.LogWarning("Prefab " + Path.GetFileName(file) + ": " + target.GetType().Name + " has no field '" + name + "'");
 		}
 
 		static object Convert(JsonElement v, Type t, GameObject root)
 		{
-			if (v.ValueKind == JsonValueKind.Null) return t.IsValueType ? Activator.CreateInstance(t) : null;
 			if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("ref", out var r))
 			{
 				var node = root.transform.Find(r.GetString());
 				if (node is null) { Debug.LogWarning("Prefab " + root.name + ": no node '" + r.GetString() + "'"); return null; }
-				return t == typeof(GameObject) ? node.gameObject : t == typeof(Transform) ? node : (object)node.GetComponent(t);
+				return t == typeof(GameObject) ? node.gameObject : t == typeof(Transform) ? node : node.gameObject.GetComponent(t);
 			}
 			if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("res", out var res)) return Resources.Load(res.GetString(), t);
 			if (t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
@@ -219,13 +176,11 @@ namespace UnityEngine
 				if (t == typeof(Vector2)) return new Vector2(At(0), At(1));
 				if (t == typeof(Vector3)) return new Vector3(At(0), At(1), At(2));
 				if (t == typeof(Color)) return new Color(At(0), At(1), At(2), At(3, 1));
-				if (t == typeof(Rect)) return new Rect(At(0), At(1), At(2), At(3));
-				if (t == typeof(Quaternion)) return n.Length == 4 ? new Quaternion(n[0], n[1], n[2], n[3]) : Quaternion.Euler(At(0), At(1), At(2));
 			}
-			if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
-			if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
+			if (t.IsEnum) return Enum.Parse(t, v.GetString());
+			if (t == typeof(string)) return v.GetString();
 			if (t == typeof(bool)) return v.GetBoolean();
-			if (v.ValueKind == JsonValueKind.Number && (t.IsPrimitive || t == typeof(decimal))) return System.Convert.ChangeType(v.GetDouble(), t);
+			if (v.ValueKind == JsonValueKind.Number) return System.Convert.ChangeType(v.GetDouble(), t);
 			if (v.ValueKind == JsonValueKind.Object && t.IsClass && !typeof(Object).IsAssignableFrom(t))
 			{
 				var o = Activator.CreateInstance(t, true);
