@@ -29,14 +29,33 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void ReachingTheEndPointWinsAndReturnsHome()
+	public void TakingGasAndSpeedUpPassesTheRivalAndWinsAtTheEndPoint()
 	{
 		using var game = new GameRun(null, "Release.raceMode=true");
 		game.Do("tap btn_race_mode");
 		game.WaitFor("lb_tap_to_start");
 		game.Do("tap collider_bg");
-		string screen = game.Do("wait 20");
+		Assert.Contains("lb_rank \"RANK 2\"", game.Do("wait 3"));
+		Assert.Contains("lb_rank \"RANK 1\"", game.Do("wait 4"));
+		string screen = game.Do("wait 13");
 		Assert.Contains("fx_win", screen);
+		Assert.Contains("PageMain", screen);
+	}
+
+	[Fact]
+	public void SteeringAroundGasAndSpeedUpArrivesSecondAndLoses()
+	{
+		using var game = new GameRun(null, "Release.raceMode=true");
+		game.Do("tap btn_race_mode");
+		game.WaitFor("lb_tap_to_start");
+		game.Do("tap collider_bg");
+		game.Do("wait 2.95");
+		game.Do("steer -160");
+		game.Do("wait 4.5");
+		Assert.Contains("lb_rank \"RANK 2\"", game.Do("steer 320"));
+		string screen = game.Do("wait 12");
+		Assert.Contains("fx_lose", screen);
+		Assert.DoesNotContain("fx_win", screen);
 		Assert.Contains("PageMain", screen);
 	}
 }

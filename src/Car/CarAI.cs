@@ -7,23 +7,34 @@ namespace Car
 {
 	/// <summary>
 	/// The rival car of a race: an "AICar" object with the red model of the equipped car, driven
-	/// along the section's AI nodes while the player's car plays.
+	/// along the section's AI nodes while the player's car plays, as fast as a car that took one gas:
+	/// the player passes it by taking the race map's gas and speed-up items.
 	/// </summary>
 	public class CarAI : MonoBehaviour
 	{
 		public CarManager car;
-		private const float Speed = GameConfig.MinSpeed * 0.96f;
+		private const float Speed = GameConfig.MinSpeed + GameConfig.gasAddSpeed;
 
 		private Transform[] nodes;
 		private GameObject aiCar;
 		private GameObject model;
 		private float distance;
+		private float carStart;
 		private bool running;
+
+		/// <summary>
+		/// The player's place, 1 or 2, from how far each car has come since the start line.
+		/// </summary>
+		public int PlayerRank
+		{
+			get { return car.follower.curDistance - carStart >= distance ? 1 : 2; }
+		}
 
 		public void SetAINodes(Transform[] aiNodes)
 		{
 			nodes = aiNodes;
 			distance = 0;
+			carStart = car.follower.curDistance;
 			running = false;
 			if (aiCar == null)
 			{

@@ -8,8 +8,8 @@ namespace game.mode
 {
     /// <summary>
     /// A race against an AI car (Car.CarAI) on the race maps, taken in order; hits score as in
-    /// endless, and the end point finishes the race. Two seconds after the race ends (finished or
-    /// crashed) the game returns home.
+    /// endless, and the end point wins the race when the player is first and loses it otherwise.
+    /// Two seconds after the race ends (finished or crashed) the game returns home.
     /// </summary>
     public class RaceModeController : AbsGameModeController
     {
@@ -49,7 +49,15 @@ namespace game.mode
             switch (e)
             {
                 case GameEvent.OnEndPoint:
-                    GameManager.Instance.OnWin();
+                    if (GameManager.Instance.Car.GetComponent<Car.CarAI>().PlayerRank == 1)
+                    {
+                        GameManager.Instance.OnWin();
+                    }
+                    else
+                    {
+                        // Arriving second is no crash: the car stays whole, as after a time-out.
+                        GameManager.Instance.OnFail(true);
+                    }
                     break;
                 case GameEvent.OnWin:
                 case GameEvent.OnFail:

@@ -44,6 +44,7 @@ namespace UI.UIForms
         private void Update()
         {
             DoodlePlatform.SetBanner(false);
+            lbRank.text = "RANK " + SingletonScript<GameManager>.Instance.Car.GetComponent<Car.CarAI>().PlayerRank;
         }
 
         public override void Show(params object[] messages)
