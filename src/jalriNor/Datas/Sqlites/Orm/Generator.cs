@@ -9,10 +9,9 @@ namespace jalriNor.Datas.Sqlites.Orm
     /// <summary>
     /// Brings a model's tables in line with the game's data files: for each data class the JSON
     /// array in Resources "Config/&lt;class name&gt;" (keys = field names). A missing table is
-    /// created and filled. An existing table gains the columns its class added; for rows already
-    /// there only the Upgrade columns (and the added ones) are taken from the file, so player
-    /// progress keeps its saved value; rows new in the file are inserted; rows only in the
-    /// database stay.
+    /// created and filled. For rows already in an existing table only the Upgrade columns are
+    /// taken from the file, so player progress keeps its saved value; rows new in the file are
+    /// inserted; rows only in the database stay.
     /// </summary>
     public abstract class Generator
     {
@@ -25,14 +24,11 @@ namespace jalriNor.Datas.Sqlites.Orm
         {
             foreach (Type type in GetDataTypes())
             {
-                List<string> addedColumns = new List<string>();
-                if (model.IsTableExist(type))
-                    addedColumns = model.AddMissingColumns(type);
-                else
+                if (!model.IsTableExist(type))
                     model.CreateTable(type);
                 foreach (object row in LoadRows(type))
                 {
-                    if (!model.Upgrade(row, addedColumns))
+                    if (!model.Upgrade(row))
                         model.Insert(row);
                 }
             }

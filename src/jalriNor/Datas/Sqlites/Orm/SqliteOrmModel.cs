@@ -87,12 +87,12 @@ namespace jalriNor.Datas.Sqlites.Orm
         }
 
         /// <summary>
-        /// Writes only the Upgrade columns, plus the named ones, of the row with item's primary key.
+        /// Writes only the Upgrade columns of the row with item's primary key.
         /// Returns false if there is no such row.
         /// </summary>
-        public bool Upgrade(object item, ICollection<string> alsoColumns)
+        public bool Upgrade(object item)
         {
-            return UpdateColumns(item, column => column.IsPrimaryKey || column.Upgrade || alsoColumns.Contains(column.Name)) > 0;
+            return UpdateColumns(item, column => column.IsPrimaryKey || column.Upgrade) > 0;
         }
 
         public void Insert(object item)
@@ -113,33 +113,6 @@ namespace jalriNor.Datas.Sqlites.Orm
         {
             IEnumerable<string> definitions = GetColumns(type).Select(c => Quote(c.Name) + " " + SqlType(c.Type) + (c.IsPrimaryKey ? " PRIMARY KEY" : ""));
             NonQuery("CREATE TABLE " + Quote(type.Name) + " (" + string.Join(", ", definitions) + ")");
-        }
-
-        /// <summary>
-        /// Adds the columns type has gained since its table was created and returns their names.
-        /// Existing rows hold NULL there until written.
-        /// </summary>
-        public List<string> AddMissingColumns(Type type)
-        {
-            HashSet<string> existing = Execute(command =>
-            {
-                HashSet<string> names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                using (SqliteDataReader reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                        names.Add(reader.GetString(0));
-                }
-                return names;
-            }, "SELECT name FROM pragma_table_info($p0)", type.Name);
-            List<string> added = new List<string>();
-            foreach (Column column in GetColumns(type))
-            {
-                if (existing.Contains(column.Name))
-                    continue;
-                NonQuery("ALTER TABLE " + Quote(type.Name) + " ADD COLUMN " + Quote(column.Name) + " " + SqlType(column.Type));
-                added.Add(column.Name);
-            }
-            return added;
         }
 
         private int UpdateColumns(object item, Func<Column, bool> match)

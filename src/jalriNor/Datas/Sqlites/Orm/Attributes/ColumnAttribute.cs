@@ -3,9 +3,9 @@ using System;
 namespace jalriNor.Datas.Sqlites.Orm.Attributes
 {
     /// <summary>
-    /// Marks how a public field or property maps to its table column. IsPrimaryKey names the row
-    /// key, Upgrade marks config the generator refreshes from the data files on every start, and
-    /// Ignore keeps the member out of the table.
+    /// Marks how a public field maps to its table column. IsPrimaryKey names the row key, Upgrade
+    /// marks config the generator refreshes from the data files on every start, and Ignore keeps
+    /// the field out of the table.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class ColumnAttribute : Attribute
