@@ -5,12 +5,13 @@ using Xunit;
 /// <summary>The game's SQLite data through GameModel: the upgrade rule and parameterised values.</summary>
 public class DataTests
 {
-	static object Sql(string dataDir, string sql)
+	static object Sql(string dataDir, string sql, params (string name, object value)[] values)
 	{
 		using var connection = new SqliteConnection("Data Source=" + Path.Combine(dataDir, "SpeedCar.db") + ";Pooling=False");
 		connection.Open();
 		using var command = connection.CreateCommand();
 		command.CommandText = sql;
+		foreach (var (name, value) in values) command.Parameters.AddWithValue(name, value);
 		return command.ExecuteScalar();
 	}
 
@@ -20,15 +21,16 @@ public class DataTests
 		string dir;
 		using (var game = new GameRun())
 			dir = game.DataDir;
-		Sql(dir, "UPDATE ClassicLevel SET complete = 1, name = 'OLD' WHERE id = 'classic_2';"
-			+ "UPDATE CarConfig SET unlock = 1, isCheck = 1, iconName = 'old', unlockCount = 1 WHERE id = 'car_2'");
+		Sql(dir, "UPDATE ClassicLevel SET complete = $on, name = $old WHERE id = $level;"
+			+ "UPDATE CarConfig SET unlock = $on, isCheck = $on, iconName = $old, unlockCount = $on WHERE id = $car",
+			("$on", 1), ("$old", "OLD"), ("$level", "classic_2"), ("$car", "car_2"));
 
 		using var again = new GameRun(dir);
 		Assert.Contains("Label_jiangbei \"1/6\"", again.Screen);
 		Assert.Contains("Label_che \"3/7\"", again.Screen);
 		Assert.DoesNotContain("icon_new", again.Screen);
-		Assert.Equal("LEVEL 2", Sql(dir, "SELECT name FROM ClassicLevel WHERE id = 'classic_2'"));
-		Assert.Equal("icon_car_2|300", Sql(dir, "SELECT iconName || '|' || unlockCount FROM CarConfig WHERE id = 'car_2'"));
+		Assert.Equal("LEVEL 2", Sql(dir, "SELECT name FROM ClassicLevel WHERE id = $id", ("$id", "classic_2")));
+		Assert.Equal("icon_car_2|300", Sql(dir, "SELECT iconName || '|' || unlockCount FROM CarConfig WHERE id = $id", ("$id", "car_2")));
 	}
 
 	[Fact]

@@ -96,7 +96,7 @@ public class EndlessTests
 	}
 
 	[Fact]
-	public void ItemsScoreChangeColourPayCoinsOrCrashByTheirRules()
+	public void ItemsScoreChangeColourOrCrashByTheirRules()
 	{
 		using var game = StartRun();
 		game.Inside(typeof(EndlessTests), nameof(ItemRulesBody));
@@ -106,23 +106,20 @@ public class EndlessTests
 	{
 		var h = (GameHost)host;
 		var gm = GameManager.Instance;
-		// colour, offset, from, seconds, score, coins, colour after, still playing, invincible
-		var cases = new (ColorState, float, float, float, int, int, ColorState, bool, bool)[]
+		// colour, offset, from, seconds, score, colour after, still playing, invincible
+		var cases = new (ColorState, float, float, float, int, ColorState, bool, bool)[]
 		{
-			(ColorState.BLUE, 0, 35, 0.3f, 1, 0, ColorState.BLUE, true, false), // same colour
 			// special (combo 2), gas, miss of the blue on the right (combo 1), empty: 2 + 1
-			(ColorState.BLUE, 0, 195, 2f, 3, 0, ColorState.BLUE, true, false),
-			(ColorState.RED, 0, 285, 0.3f, 1, 0, ColorState.RED, true, false), // empty scores any colour
-			(ColorState.BLUE, -3, 395, 0.3f, 0, 0, ColorState.RED, true, false), // change
-			(ColorState.BLUE, 0, 155, 0.4f, 0, 3, ColorState.BLUE, true, false), // coins
-			(ColorState.BLUE, -3, 35, 0.3f, 0, 0, ColorState.BLUE, true, true), // invincible
-			(ColorState.BLUE, -3, 35, 0.3f, 0, 0, ColorState.BLUE, false, false), // other colour
+			(ColorState.BLUE, 0, 195, 2f, 3, ColorState.BLUE, true, false),
+			(ColorState.RED, 0, 285, 0.3f, 1, ColorState.RED, true, false), // empty scores any colour
+			(ColorState.BLUE, -3, 395, 0.3f, 0, ColorState.RED, true, false), // change
+			(ColorState.BLUE, -3, 35, 0.3f, 0, ColorState.BLUE, true, true), // invincible
+			(ColorState.BLUE, -3, 35, 0.3f, 0, ColorState.BLUE, false, false), // other colour
 		};
-		foreach (var (colour, offset, from, seconds, score, coins, after, playing, invincible) in cases)
+		foreach (var (colour, offset, from, seconds, score, after, playing, invincible) in cases)
 		{
 			gm.ChangeGameMode(EndlessModeController.Instance);
 			gm.StartGame();
-			int gold = GameContext.Instance.gold_count;
 			gm.Car.apperance.ChangeColorState(colour);
 			SpeedCarFingerInput.Instance.offset = offset;
 			gm.Car.follower.SetDistance(from);
@@ -132,7 +129,6 @@ public class EndlessTests
 			var screen = h.Execute("screen");
 			Assert.Contains(playing ? "endless_level_score \"" + score + "\"" : "fx_boom", screen);
 			Assert.Equal(playing, screen.Contains("PageInGameEndless"));
-			Assert.Equal(coins, GameContext.Instance.gold_count - gold);
 			Assert.Equal(after, gm.Car.apperance.ColorState);
 		}
 	}

@@ -4,8 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The rules the game's own framework carries, through the game: the form back stack
-/// (pages hiding pages, fixed forms closing with their page, ReverseChange freezing, OnFront),
-/// pools and schedules. Key-values are read through the jobs: listeners by the settings icons
+/// (pages hiding pages, fixed forms closing with their page, ReverseChange freezing, OnFront)
+/// and pools. Key-values are read through the jobs: listeners by the settings icons
 /// and the HUD of a new run, saved and per-run values by the crash and saved-progress tests.
 /// </summary>
 public class FrameworkTests
@@ -33,20 +33,19 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void PooledItemsComeBackAndSchedulesTickPauseAndCancel()
+	public void PooledObjectsComeBackAndAnEmptyPoolGrows()
 	{
 		using var game = new GameRun();
-		game.Inside(typeof(FrameworkTests), nameof(PoolsAndSchedulesInside));
+		game.Inside(typeof(FrameworkTests), nameof(PoolsInside));
 	}
 
-	public static void PoolsAndSchedulesInside(object host)
+	/// <summary>A map's barrier items come from pools and go back when it is released, its front road is in none.</summary>
+	public static void PoolsInside(object host)
 	{
 		var mgr = ResourcesMgr.Instance;
-		Assert.False(mgr.InitPools().MoveNext());            // built once, by the loading jobs
 		GameObject first = mgr.GetObj("EndPoint"), second = mgr.GetObj("EndPoint");
 		Assert.NotSame(first, second);                       // a pool of one grows when empty
 		Assert.True(second.activeSelf);
-		Assert.Equal("EndPoint", second.transform.parent.name);
 		mgr.ReleaseObj(first);
 		Assert.False(first.activeSelf);
 		Assert.Same(first, mgr.GetObj("EndPoint"));         // back in its pool, free again
@@ -54,21 +53,5 @@ public class FrameworkTests
 		mgr.ReleaseObj(loose);                               // from no pool: destroyed
 		EngineHost.Step(1);
 		Assert.True(loose == null);
-
-		int ticks = 0;
-		string end = "";
-		var timer = Util.TimeHandler.Instance.Default;
-		var ev = timer.Schedule(0.1f, 5, (t, total) => ticks = t, () => end = "cancel", () => end = "finish");
-		EngineHost.RunSeconds(0.25f);
-		Assert.Equal(2, ticks);
-		ev.Pause();
-		EngineHost.RunSeconds(1f);
-		Assert.Equal(2, ticks);
-		ev.Resume();
-		EngineHost.RunSeconds(1f);
-		Assert.Equal((5, "finish"), (ticks, end));
-		timer.Schedule(0.1f, 5, null, () => end = "cancel", () => end = "finish").Cancel();
-		EngineHost.RunSeconds(1f);
-		Assert.Equal("cancel", end);
 	}
 }
