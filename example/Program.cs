@@ -15,13 +15,16 @@ public class GameHost {
 
 	private bool quit;
 
+	/// <summary>The screens printed every 0.1 s of the start until the main page shows: the loading page and its bar.</summary>
+	public string StartScreens { get; private set; }
+
 	/// <summary>True after "quit" or once the game called Application.Quit.</summary>
 	public bool Stopped { get { return quit || EngineHost.QuitRequested; } }
 
 	/// <summary>
 	/// Applies the developer switches (e.g. "Release.raceMode=true"), creates the first scene's
 	/// objects (the UI manager before GameLaunch, so UIManager.Instance exists before its Start)
-	/// and runs frames until the main page shows.
+	/// and runs frames until the main page shows, printing the screen every 0.1 s of the way.
 	/// </summary>
 	public GameHost(params string[] switches) {
 		foreach (string s in switches) {
@@ -31,6 +34,7 @@ public class GameHost {
 		new GameObject("GameLaunch").AddComponent<Game.GameLaunch>();
 		for (int i = 0; i < 300 && NGUIHost.Find("Main_bg") == null; i++) {
 			EngineHost.RunSeconds(0.1f);
+			StartScreens += NGUIHost.Screen() + "\n";
 		}
 		EngineHost.RunSeconds(1f);
 	}
@@ -119,6 +123,7 @@ public class GameHost {
 	/// </summary>
 	public static void Main(string[] args) {
 		GameHost host = new GameHost(args);
+		Console.Write(host.StartScreens);
 		Console.WriteLine(host.Execute("screen"));
 		string line;
 		while (!host.Stopped && (line = Console.ReadLine()) != null) {

@@ -32,19 +32,29 @@ public sealed class GameRun : IDisposable
 	readonly GameLoadContext context = new GameLoadContext();
 	readonly object host;
 	readonly MethodInfo execute;
+	readonly TextWriter error = Console.Error;
+	readonly StringWriter log = new StringWriter();
 
 	public string DataDir { get; }
 	public string Screen { get; private set; }
+
+	/// <summary>The screens the host printed while the game started (the loading page).</summary>
+	public string StartScreens { get; }
+
+	/// <summary>What the game logged (Debug.Log writes to standard error), e.g. "DoodlePlatform toast: ...".</summary>
+	public string Log => log.ToString();
 
 	/// <summary>Starts a game; a null folder means a new, empty one.</summary>
 	public GameRun(string dataDir = null, params string[] switches)
 	{
 		DataDir = dataDir ?? Seed(null);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataDir);
+		Console.SetError(log);
 		var hostType = context.LoadFromAssemblyName(new AssemblyName("SpeedCar")).GetType("GameHost", true);
 		try { host = Activator.CreateInstance(hostType, new object[] { switches }); }
 		catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); throw; }
 		execute = hostType.GetMethod("Execute");
+		StartScreens = (string)hostType.GetProperty("StartScreens").GetValue(host);
 		Do("screen");
 	}
 
@@ -107,6 +117,7 @@ public sealed class GameRun : IDisposable
 
 	public void Dispose()
 	{
+		Console.SetError(error);
 		context.Unload();
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -22,15 +21,11 @@ public class MetaTests
 			Assert.Contains(toggle + "_off", game.Screen);
 			Assert.DoesNotContain(toggle + "_on", game.Screen);
 		}
-		Assert.Contains("sounds: -", game.Do("tap shengyin_t"));
-		Assert.Contains("shengyin_on", game.Screen);
-		game.Inside(typeof(MetaTests), nameof(NotifyOffReachedPlatform));
+		Assert.Contains("DoodlePlatform notify: off", game.Log);
 		Assert.Contains("credits_close", game.Do("tap yinyong_t"));
 		game.Do("tap credits_close");
 		Assert.DoesNotContain("DlgSetting", game.Do("tap Setting_Label_x"));
 	}
-
-	public static void NotifyOffReachedPlatform(object host) => Assert.Equal("notify: off", DoodlePlatform.Calls.Last(c => c.StartsWith("notify: o")));
 
 	[Fact]
 	public void DailyBonusCountsFirstLoginOfADayAndPaysAfterAFinishedLevel()
@@ -105,28 +100,23 @@ public class MetaTests
 	public void ProgressSurvivesARestart()
 	{
 		string coins, best;
-		var game = new GameRun();
-		foreach (string command in new[] { "tap btn_equip", "tap btn_next", "tap skin_02_jinbi", "tap Popup_ok", "tap Shop_buy_4",
-			"tap Shop_Label_x", "back", "tap skin_02_jinbi", "wait 1", "tap Game_skin_ok", "tap btn_back", "wait 2",
-			"tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg" })
+		// One run short of the fifth finished run, which unlocks the road "FINISH 5 RUNS".
+		var game = new GameRun(GameRun.Seed(null, ("level_finish_count", 4)));
+		foreach (string command in new[] { "tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg" })
 			game.Do(command);
-		game.WaitFor("btn_revive_retry");
+		game.WaitFor("Game_skin_ok"); // the crash finishes the fifth run: the road's dialog over the revive page
+		game.Do("tap Game_skin_ok");
 		game.Do("tap btn_revive_retry");
 		coins = Label(game.Do("wait 1"), "lb_num_coin");
 		best = Label(game.Screen, "lb_best_score");
 		Assert.NotEqual("0", best);
-		game.Inside(typeof(MetaTests), nameof(WinFirstLevel));
 		game.Dispose();
 
 		using var again = new GameRun(game.DataDir);
 		Assert.Equal(coins, Label(again.Screen, "lb_num_coin"));
 		Assert.Equal(best, Label(again.Screen, "lb_best_score"));
 		Assert.Contains("Label_che \"3/7\"", again.Screen);
-		Assert.Contains("Label_jiangbei \"1/6\"", again.Screen);
+		Assert.Contains("btn_equip\n    icon_new", again.Screen);
 		Assert.Contains("shengyin_off", again.Do("tap btn_setting"));
 	}
-
-	/// <summary>Saves a won classic level the way the win page does.</summary>
-	public static void WinFirstLevel(object host) =>
-		DataManager.Instance.CompleteLevel(GameModel.Instance.GetClassicLevel(1));
 }

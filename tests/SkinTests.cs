@@ -20,7 +20,7 @@ public class SkinTests
 		game.Do("tap btn_car");
 		Assert.Contains("label_skin_02_shiyong \"300\"", game.Do("tap btn_next"));
 		Assert.Contains("DlgNotEnoughGold", game.Do("tap skin_02_jinbi"));
-		game.Inside(typeof(Check), nameof(Check.NotEnoughGoldToast));
+		Assert.Contains("DoodlePlatform toast: NOT ENOUGH GOLD", game.Log);
 		Assert.DoesNotContain("DlgNotEnoughGold", game.Do("back"));
 		game.Do("back");
 		Assert.Contains("Label_che \"3/7\"", game.Do("wait 1"));
@@ -33,8 +33,6 @@ public class SkinTests
 	/// <summary>Checks run inside the game's load context.</summary>
 	public static class Check
 	{
-		public static void NotEnoughGoldToast(object host) => Assert.Equal("NOT ENOUGH GOLD", DoodlePlatform.LastToast);
-
 		public static void MapHasRoad2(object host) =>
 			Assert.StartsWith("road_2", Object.FindObjectOfType<Map>().Road.GetComponent<Renderer>().sharedMaterial.name);
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -8,37 +9,19 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
-	public void TheMainPageShowsBestScoreLevelsSkinsCoinsAndTheNewBadge()
+	public void TheLoadingBarFillsThenTheMainPageShowsBestScoreLevelsSkinsAndCoins()
 	{
-		// One run short of the fifth finished run, which unlocks the road "FINISH 5 RUNS".
-		string dir = GameRun.Seed(null, ("level_finish_count", 4));
-		using (var game = new GameRun(dir))
-		{
-			Assert.Contains("lb_best_score \"0\"", game.Screen);
-			Assert.Contains("Label_jiangbei \"0/6\"", game.Screen);
-			Assert.Contains("Label_che \"2/7\"", game.Screen);
-			Assert.Contains("lb_num_coin \"0\"", game.Screen);
-			Assert.DoesNotContain("icon_new", game.Screen);
-			Assert.DoesNotContain("btn_ad_test", game.Screen);
-			game.Inside(typeof(StartTests), nameof(LoadingBarFollowedTheSwitch));
-			game.Do("tap Main_bg");
-			game.Do("tap tutor_bg");
-			game.WaitFor("btn_revive_retry");
-		}
-		using (var game = new GameRun(dir))
-		{
-			Assert.Matches("lb_best_score \"[1-9]", game.Screen);
-			Assert.Matches("lb_num_coin \"[1-9]", game.Screen);
-			Assert.Contains("Label_che \"3/7\"", game.Screen);
-			Assert.Contains("btn_equip\n    icon_new", game.Screen);
-		}
-	}
-
-	public static void LoadingBarFollowedTheSwitch(object host)
-	{
-		var page = Song.Unity.UI.UIManager.Instance.GetPage<FixedLoadingPage>();
-		Assert.True(page.IsClose());
-		Assert.InRange(page.GetComponentInChildren<UISlider>(true).value, 0.9f, 1f);
+		using var game = new GameRun();
+		var bar = Regex.Matches(game.StartScreens, @"loading_progress \(value: ([0-9.]+)\)");
+		Assert.InRange(double.Parse(bar[0].Groups[1].Value, CultureInfo.InvariantCulture), 0, 0.5);
+		Assert.InRange(double.Parse(bar[^1].Groups[1].Value, CultureInfo.InvariantCulture), 0.9, 1);
+		Assert.DoesNotContain("PageLoading", game.Screen);
+		Assert.Contains("lb_best_score \"0\"", game.Screen);
+		Assert.Contains("Label_jiangbei \"0/6\"", game.Screen);
+		Assert.Contains("Label_che \"2/7\"", game.Screen);
+		Assert.Contains("lb_num_coin \"0\"", game.Screen);
+		Assert.DoesNotContain("icon_new", game.Screen);
+		Assert.DoesNotContain("btn_ad_test", game.Screen);
 	}
 
 	[Fact]

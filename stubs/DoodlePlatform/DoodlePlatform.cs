@@ -5,10 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// A plain device: no video ad is ready until MakeVideoAdReady; purchases stay unpaid; network is
-/// up. Vibration, toast, banner, rate, interstitial, purchase and notification calls are recorded
-/// in Calls and logged. Like a native plug-in it answers by SendMessage(method, string) to the
-/// game's "_UnityHandler" object; the server time (machine UTC seconds) goes once, on the first
-/// frame that object exists.
+/// up. Vibration, toast, banner, rate, interstitial, purchase and notification calls are logged,
+/// e.g. "DoodlePlatform toast: NOT ENOUGH GOLD". Like a native plug-in it answers by
+/// SendMessage(method, string) to the game's "_UnityHandler" object; the server time (machine UTC
+/// seconds) goes once, on the first frame that object exists.
 /// </summary>
 public static class DoodlePlatform
 {
@@ -16,13 +16,6 @@ public static class DoodlePlatform
 
 	/// <summary>Developer switch returned by isOpenAdTest().</summary>
 	public static bool openAdTest;
-
-	public static string LastToast { get; private set; }
-
-	static readonly List<string> calls = new List<string>();
-
-	/// <summary>Recorded calls, e.g. "toast: NOT ENOUGH GOLD", "vibrate: Medium", "banner: off".</summary>
-	public static IReadOnlyList<string> Calls { get { return calls; } }
 
 	static bool videoReady;
 	static bool serverTimeSent;
@@ -70,7 +63,6 @@ public static class DoodlePlatform
 
 	public static void Toast(string text)
 	{
-		LastToast = text;
 		Record("toast: " + text);
 	}
 
@@ -94,7 +86,6 @@ public static class DoodlePlatform
 
 	static void Record(string call)
 	{
-		calls.Add(call);
 		Debug.Log("DoodlePlatform " + call);
 	}
 
