@@ -5,8 +5,8 @@ using jalriNor.Datas.Sqlites.Orm;
 using jalriNor.Excel;
 
 /// <summary>
-/// Lookups over the local SQLite data. Every call reloads the whole table with SelectAll and scans
-/// it, so cost grows with row count and nothing is cached.
+/// Lookups over the local SQLite data. Every call takes the whole table's shared rows from SelectAll
+/// and scans them, so cost grows with row count.
 /// </summary>
 public class GameModel : Song.Unity.SingletonScript<GameModel>
 {

@@ -73,10 +73,18 @@ public class ChallengeTests
 		Assert.Contains("PageChallengeWin", end);
 		game.Do("tap complete_01_anniu02");
 		game.WaitFor("\"CHANGE COLOUR\""); // the next level's HUD
+		game.Do("tap classic_level_bg");
+		// Straight on into the red change, then left after map_2's fourth red barrier: the green
+		// change and, past the red special, the red change at the end.
+		game.Do("wait 6.5");
+		game.Do("steer -160");
+		Assert.Contains("PageChallengeWin", Drive(game).end);
+		game.Do("tap complete_01_anniu02");
+		game.WaitFor("\"SCORE 20 IN TIME\"");
 		game.Do("tap btn_pause");
 		game.Do("tap pause_home");
-		Assert.Equal("o*,o,,g,,", Marks(game.Do("wait 2"))); // one completed: levels 1 and 2 open
-		Assert.Contains("Label_jiangbei \"1/6\"", game.Do("tap Challenge_houtui"));
+		Assert.Equal("o*,o*,o,g,,", Marks(game.Do("wait 2"))); // two completed through next: levels 1 to 3 open
+		Assert.Contains("Label_jiangbei \"2/6\"", game.Do("tap Challenge_houtui"));
 	}
 
 	[Fact]

@@ -38,6 +38,10 @@ namespace jalriNor.Datas.Sqlites.Orm
         }
 
         private static readonly Dictionary<Type, List<Column>> columnsByType = new Dictionary<Type, List<Column>>();
+        /// <summary>
+        /// Each table's rows, read once: the game changes these objects and then saves them.
+        /// </summary>
+        private readonly Dictionary<Type, object> rowsByType = new Dictionary<Type, object>();
 
         private bool prepared;
         /// <summary>
@@ -51,10 +55,14 @@ namespace jalriNor.Datas.Sqlites.Orm
         protected abstract Generator NewGenerator();
 
         /// <summary>
-        /// Every row of T's table, in insertion order. NULL columns keep the field's default.
+        /// Every row of T's table, in insertion order. NULL columns keep the field's default. The first
+        /// call reads them; every call hands out the same row objects in a new list.
         /// </summary>
         public List<T> SelectAll<T>() where T : class, new()
         {
+            object rows;
+            if (rowsByType.TryGetValue(typeof(T), out rows))
+                return new List<T>((List<T>)rows);
             List<Column> columns = GetColumns(typeof(T));
             string sql = "SELECT " + string.Join(", ", columns.Select(c => Quote(c.Name))) + " FROM " + Quote(typeof(T).Name) + " ORDER BY rowid";
             return Execute(command =>
@@ -73,7 +81,8 @@ namespace jalriNor.Datas.Sqlites.Orm
                         list.Add(item);
                     }
                 }
-                return list;
+                rowsByType[typeof(T)] = list;
+                return new List<T>(list);
             }, sql);
         }
 
