@@ -56,6 +56,7 @@ public class MetaTests
 			Assert.Contains("DailyAward_richang_huang_06", game.Screen);
 			game.Do("tap DailyAward_tanchuang_anniu");
 			Assert.Contains("pifu (sprite: icon_car_4)", game.Do("wait 1"));
+			Assert.DoesNotContain("DlgNewSkinUnlock", game.Do("tap Game_skin_ok") + game.Do("wait 2")); // one dialog
 			Assert.Contains("Label_che \"4/7\"", game.Screen);
 			Assert.Equal("6", game.Saved("claimed_count"));
 		}
