@@ -4,8 +4,8 @@ using game.mode;
 using Cs = jalriNor.Cs;
 
 /// <summary>
-/// Gates music and sound on the player's settings and maps each GameEvent to a sound and a
-/// vibration strength.
+/// Gates music, sound and vibration on the player's settings and maps each GameEvent to a sound
+/// and a vibration strength.
 /// </summary>
 public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
 {
@@ -24,6 +24,8 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
 
     public bool canPlaySound;
 
+    public bool canVibrate;
+
     private int collideIndex;
 
     public override void Awake()
@@ -33,14 +35,17 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
         // event ever fires.
         this.canPlayMusic = Cs.Singleton<GameContext>.Instance.setting_music;
         this.canPlaySound = Cs.Singleton<GameContext>.Instance.setting_sound;
+        this.canVibrate = Cs.Singleton<GameContext>.Instance.setting_shock;
         Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_music", new System.Action<string, bool, bool, object[]>(this.OnToggle));
         Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_sound", new System.Action<string, bool, bool, object[]>(this.OnToggle));
+        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_shock", new System.Action<string, bool, bool, object[]>(this.OnToggle));
     }
 
     private void OnDestroy()
     {
         Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_music", new System.Action<string, bool, bool, object[]>(this.OnToggle));
         Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_sound", new System.Action<string, bool, bool, object[]>(this.OnToggle));
+        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_shock", new System.Action<string, bool, bool, object[]>(this.OnToggle));
     }
 
     /// <summary>
@@ -68,6 +73,11 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
                 this.canPlaySound = newValue;
                 return;
             }
+            if (key == "setting_shock")
+            {
+                this.canVibrate = newValue;
+                return;
+            }
         }
     }
     public override void PlayMusic(string name)
@@ -90,17 +100,17 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
         switch (ent)
         {
             case GameEvent.ChangeColor:
-                 DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Medium);
+                 if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Medium);
                 this.PlaySound(SoundURL.GetChangeURL(Control.GameManager.Instance.Car.apperance.ColorState), true);
                 break;
             case GameEvent.CollideSpecialRed:
             case GameEvent.CollideSpecialYellow:
             case GameEvent.CollideSpecialBlue:
                 this.PlaySound(SoundURL.FX_SPSCORE, true);
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Heavy);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Heavy);
                 break;
             case GameEvent.OnFail:
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.HeavyLong);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.HeavyLong);
                 PlaySound(SoundURL.FX_BOOM, false);
                 break;
             case GameEvent.OnWin:
@@ -109,7 +119,7 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
             case GameEvent.CollideRed:
             case GameEvent.CollideYellow:
             case GameEvent.CollideBlue:
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
                 // A change of colour restarts the sequence, so red, red, blue plays fx_red1,
                 // fx_red2, fx_blue1.
                 if (this.curColorEnt != ent)
@@ -124,17 +134,17 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
                 collideIndex = (collideIndex + 1) % this.collideSounds.Length;
                 break;
             case GameEvent.CollideGas:
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
                 this.PlaySound(SoundURL.FX_LITTLE_SPEEDUP, true);
                 break;
             case GameEvent.CollideScoreEmtpy:
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
                 break;
             case GameEvent.CollideCoin:
-                DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
+                if (this.canVibrate) DoodlePlatform.Vibrate(DoodlePlatform.VibrateLevel.Light);
                 break;
             case GameEvent.OnNewRoad:
-                DoodlePlatform.VibrateWithTime(110);
+                if (this.canVibrate) DoodlePlatform.VibrateWithTime(110);
                
                 this.PlaySound(SoundURL.FX_NEWROUND, true);
                 break;

@@ -13,6 +13,9 @@ public class MetaTests
 	[Fact]
 	public void SettingsTogglesFlipTheirIconsAndReachThePlatform()
 	{
+		var log = new System.IO.StringWriter();
+		var stderr = Console.Error;
+		Console.SetError(log);
 		using var game = new GameRun();
 		game.Do("tap btn_setting");
 		Assert.Contains("lb_version \"v1.0.0\"", game.Screen);
@@ -28,6 +31,11 @@ public class MetaTests
 		Assert.Contains("credits_close", game.Do("tap yinyong_t"));
 		game.Do("tap credits_close");
 		Assert.DoesNotContain("DlgSetting", game.Do("tap Setting_Label_x"));
+		game.Do("tap Main_bg");
+		game.Do("tap tutor_bg");
+		Assert.Contains("fx_blue2", game.Do("wait 3")); // barriers hit with vibration off
+		Console.SetError(stderr);
+		Assert.DoesNotContain("DoodlePlatform vibrate", log.ToString());
 	}
 
 	public static void NotifyOffReachedPlatform(object host) => Assert.Equal("notify: off", DoodlePlatform.Calls.Last(c => c.StartsWith("notify: o")));
