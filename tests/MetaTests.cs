@@ -12,6 +12,9 @@ public class MetaTests
 	[Fact]
 	public void SettingsTogglesFlipTheirIconsAndReachThePlatform()
 	{
+		var log = new System.IO.StringWriter();
+		var stderr = Console.Error;
+		Console.SetError(log);
 		using var game = new GameRun();
 		game.Do("tap btn_setting");
 		Assert.Contains("lb_version \"v1.0.0\"", game.Screen);
@@ -25,6 +28,11 @@ public class MetaTests
 		Assert.Contains("credits_close", game.Do("tap yinyong_t"));
 		game.Do("tap credits_close");
 		Assert.DoesNotContain("DlgSetting", game.Do("tap Setting_Label_x"));
+		game.Do("tap Main_bg");
+		game.Do("tap tutor_bg");
+		Assert.Contains("fx_blue2", game.Do("wait 3")); // barriers hit with vibration off
+		Console.SetError(stderr);
+		Assert.DoesNotContain("DoodlePlatform vibrate", log.ToString());
 	}
 
 	[Fact]
@@ -51,6 +59,7 @@ public class MetaTests
 			Assert.Contains("DailyAward_richang_huang_06", game.Screen);
 			game.Do("tap DailyAward_tanchuang_anniu");
 			Assert.Contains("pifu (sprite: icon_car_4)", game.Do("wait 1"));
+			Assert.DoesNotContain("DlgNewSkinUnlock", game.Do("tap Game_skin_ok") + game.Do("wait 2")); // one dialog
 			Assert.Contains("Label_che \"4/7\"", game.Screen);
 			Assert.Equal("6", game.Saved("claimed_count"));
 		}
