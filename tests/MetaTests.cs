@@ -12,9 +12,6 @@ public class MetaTests
 	[Fact]
 	public void SettingsTogglesFlipTheirIconsAndReachThePlatform()
 	{
-		var log = new System.IO.StringWriter();
-		var stderr = Console.Error;
-		Console.SetError(log);
 		using var game = new GameRun();
 		game.Do("tap btn_setting");
 		Assert.Contains("lb_version \"v1.0.0\"", game.Screen);
@@ -30,9 +27,8 @@ public class MetaTests
 		Assert.DoesNotContain("DlgSetting", game.Do("tap Setting_Label_x"));
 		game.Do("tap Main_bg");
 		game.Do("tap tutor_bg");
-		Assert.Contains("fx_blue2", game.Do("wait 3")); // barriers hit with vibration off
-		Console.SetError(stderr);
-		Assert.DoesNotContain("DoodlePlatform vibrate", log.ToString());
+		Assert.Contains("endless_level_score \"2\"", game.Do("wait 3")); // barriers hit with vibration off
+		Assert.DoesNotContain("DoodlePlatform vibrate", game.Log);
 	}
 
 	[Fact]
