@@ -84,12 +84,14 @@ public class EndlessTests
 	public void PauseFreezesTheRunAndResumesOrGoesHome()
 	{
 		using var game = StartRun();
-		game.Do("wait 1");
+		game.Do("wait 3.6");
+		game.Do("steer 160");
 		Assert.Contains("pause_play", game.Do("tap btn_pause"));
+		game.Do("steer -160"); // not read while paused
 		Assert.Contains("pause_home", game.Do("wait 3"));
-		// Frozen: the car has not reached the barriers at 130 yet.
-		Assert.Contains("endless_level_score \"1\"", game.Do("tap pause_play"));
-		Assert.Contains("endless_level_score \"2\"", game.Do("wait 1"));
+		// Frozen, and still in the right lane: the blue barrier at 260 there scores after play.
+		Assert.Contains("endless_level_score \"4\"", game.Do("tap pause_play"));
+		Assert.Contains("endless_level_score \"6\"", game.Do("wait 1"));
 		game.Do("tap btn_pause");
 		game.Do("tap pause_home");
 		Assert.Contains("Main_bg", game.Do("wait 1"));

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace SpeedCar.FingerInput
 {
 	/// <summary>
-	/// Steering: a one-finger drag while the car plays moves the car sideways; a drag across the
+	/// Steering: a one-finger drag while the car plays, unpaused, moves the car sideways; a drag across the
 	/// whole screen width moves it by twice GameConfig.MOVE_WIDTH, within ±MOVE_WIDTH.
 	/// </summary>
 	public class SpeedCarFingerInput : SingletonComponent<SpeedCarFingerInput>
@@ -23,7 +23,7 @@ namespace SpeedCar.FingerInput
 
 		void Update()
 		{
-			if (Input.touchCount == 0 || !GameManager.Instance.Car.IsPlaying)
+			if (Input.touchCount == 0 || !GameManager.Instance.Car.IsPlaying || Time.timeScale == 0)
 			{
 				dragging = false;
 				return;
