@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on a tappable node and turns NGUI's OnClick / OnPress / OnDrag messages into C# events;
-/// every click and press is also reported to UIActionHandler.
+/// every click and press is also reported to UIActionHandler. A node of a blocked form (frozen, or
+/// under an open dialogue, which covers it as on a device) takes no touch at all.
 /// </summary>
 public class NGUIClick : MonoBehaviour
 {
@@ -23,8 +24,18 @@ public class NGUIClick : MonoBehaviour
 		onOriginClick = null;
 	}
 
+	private bool Blocked()
+	{
+		var form = GetComponentInParent<Song.Unity.UI.BaseUIForm>();
+		return form != null && form.IsBlocked;
+	}
+
 	private void OnClick()
 	{
+		if (Blocked())
+		{
+			return;
+		}
 		Song.Unity.SingletonScript<UIActionHandler>.Instance.HandleAction(gameObject);
 		if (onOriginClick != null)
 		{
@@ -38,6 +49,10 @@ public class NGUIClick : MonoBehaviour
 
 	private void OnPress(bool pressed)
 	{
+		if (Blocked())
+		{
+			return;
+		}
 		Song.Unity.SingletonScript<UIActionHandler>.Instance.Pressed(gameObject, pressed);
 		if (onPress != null)
 		{
@@ -47,6 +62,10 @@ public class NGUIClick : MonoBehaviour
 
 	private void OnDrag(Vector2 delta)
 	{
+		if (Blocked())
+		{
+			return;
+		}
 		if (onDrag != null)
 		{
 			onDrag(gameObject, delta);

@@ -46,6 +46,7 @@ public class ChallengeTests
 		var info = game.Do("tap ClassicLevelItem(Clone)#1");
 		Assert.Contains("label_popup_05_shouji_01 \"LEVEL 1\"", info);
 		Assert.Contains("label_popup_05_shouji_02 \"HIT 5 RED BARRIERS\"", info);
+		Assert.EndsWith("sounds: -\n", game.Do("tap Challenge_houtui")); // under the dialogue: no back, no button sound
 		Assert.Contains("PageLoading", game.Do("tap popup_05_anniu_02"));
 		var hud = game.WaitFor("classic_level_start");
 		Assert.Contains("classic_level_target_score \"HIT RED ONLY\"", hud);

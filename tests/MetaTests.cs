@@ -123,6 +123,7 @@ public class MetaTests
 		Assert.Equal(best, Label(again.Screen, "lb_best_score"));
 		Assert.Contains("Label_che \"3/7\"", again.Screen);
 		Assert.Contains("Label_jiangbei \"1/6\"", again.Screen);
+		again.Do("back"); // the daily bonus dialogue covers the main page
 		Assert.Contains("shengyin_off", again.Do("tap btn_setting"));
 	}
 

@@ -21,6 +21,7 @@ public class StartTests
 			Assert.DoesNotContain("icon_new", game.Screen);
 			Assert.DoesNotContain("btn_ad_test", game.Screen);
 			game.Inside(typeof(StartTests), nameof(LoadingBarFollowedTheSwitch));
+			game.Do("back"); // the daily bonus dialogue covers the main page
 			game.Do("tap Main_bg");
 			game.Do("tap tutor_bg");
 			game.WaitFor("btn_revive_retry");
@@ -56,6 +57,7 @@ public class StartTests
 		}
 		using (var game = new GameRun(dir))
 		{
+			game.Do("back"); // the daily bonus dialogue covers the main page
 			string run = game.Do("tap Main_bg");
 			Assert.Contains("PageInGameEndless", run);
 			Assert.DoesNotContain("FixedTutor", run);

@@ -112,6 +112,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInParent<T>() { for (var t = transform; t != null; t = t.parent) if (t.GetComponent<T>() is T c) return c; return default; }
 	}
 
 	public class Behaviour : Component

@@ -16,7 +16,7 @@ namespace Song.Unity.UI
     /// <summary>
     /// Base of every screen. UIManager opens and closes forms; Show refreshes the form (UpdateUI),
     /// taps, presses and drags on its BoxCollider nodes reach OnClick / OnPress / OnDrag unless the
-    /// form is frozen, and back (ClickBackKey) returns to LastPage.
+    /// form is blocked (NGUIClick), and back (ClickBackKey) returns to LastPage.
     /// </summary>
     public class BaseUIForm : BaseMonoBehaviour
     {
@@ -77,9 +77,9 @@ namespace Song.Unity.UI
             for (int i = 0; i < colliders.Length; i++)
             {
                 NGUIClick click = colliders[i].gameObject.AddMissingComponent<NGUIClick>();
-                click.onOriginClick += go => { if (!isFrozen) OnClick(go); };
-                click.onPress += (go, pressed) => { if (!isFrozen) OnPress(go, pressed); };
-                click.onDrag += (go, delta) => { if (!isFrozen) OnDrag(go, delta); };
+                click.onOriginClick += OnClick;
+                click.onPress += OnPress;
+                click.onDrag += OnDrag;
             }
         }
 
@@ -108,6 +108,15 @@ namespace Song.Unity.UI
             {
                 UIManager.Live.OnFormClosed(this);
             }
+        }
+
+        /// <summary>
+        /// Frozen, or under an open Dialogue: every dialogue covers the forms under it (none is
+        /// UIFormLucencyType.Penetrate), so their nodes take no touch.
+        /// </summary>
+        public bool IsBlocked
+        {
+            get { return isFrozen || (UIManager.Live != null && UIManager.Live.Covers(this)); }
         }
 
         public bool IsClose()

@@ -237,6 +237,22 @@ namespace Song.Unity.UI
         }
 
         /// <summary>
+        /// Whether a Dialogue stands in the stack above form (a fixed form: above its owner; with no
+        /// owner, anywhere).
+        /// </summary>
+        internal bool Covers(BaseUIForm form)
+        {
+            for (int i = stack.IndexOf(form.owner ?? form) + 1; i < stack.Count; i++)
+            {
+                if (stack[i].Type.type == UIFormType.Dialogue)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Called by a closing form: it leaves the stack and the fixed forms it owns close.
         /// </summary>
         internal void OnFormClosed(BaseUIForm form)
