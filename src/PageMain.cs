@@ -69,6 +69,7 @@ public class PageMain : FullScreenUIForm {
 			SingletonScript<UIManager>.Instance.Show ("DlgSetting");
 			break;
 		case "btn_equip":
+			killSeq();
 			SingletonScript<UIManager>.Instance.Show ("PageSkin");
 			break;
 		case "btn_ad_test":

@@ -42,8 +42,11 @@ public class SkinTests
 	[Fact]
 	public void ThirdLoginUnlocksTheCounterCarWithItsDialogAndSortsItFirst()
 	{
-		using var game = new GameRun(GameRun.Seed(null, ("login_count", 2)));
-		Assert.Contains("DlgNewSkinUnlock\n  pifu (sprite: icon_car_3)", game.Screen);
+		using var game = new GameRun(GameRun.Seed(null, ("login_count", 2), ("level_finish_count", 1)));
+		game.Do("back"); // claims the daily bonus; the reward follows half a second after the main page
+		Assert.DoesNotContain("DlgNewSkinUnlock", game.Do("tap btn_equip") + game.Do("wait 1"));
+		game.Do("tap btn_back");
+		Assert.Contains("DlgNewSkinUnlock\n  pifu (sprite: icon_car_3)", game.Do("wait 2"));
 		Assert.Contains("Label_che \"3/7\"", game.Screen); // car_4 (daily bonus) stays locked
 		Assert.DoesNotContain("tutor_bg", game.Do("tap Main_bg"));
 		game.Do("tap Game_skin_use");
