@@ -122,6 +122,7 @@ public class MetaTests
 		Assert.Equal(best, Label(again.Screen, "lb_best_score"));
 		Assert.Contains("Label_che \"3/7\"", again.Screen);
 		Assert.Contains("btn_equip\n    icon_new", again.Screen);
+		again.Do("back"); // the daily bonus dialogue covers the main page
 		Assert.Contains("shengyin_off", again.Do("tap btn_setting"));
 	}
 }

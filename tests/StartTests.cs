@@ -39,6 +39,7 @@ public class StartTests
 		}
 		using (var game = new GameRun(dir))
 		{
+			game.Do("back"); // the daily bonus dialogue covers the main page
 			string run = game.Do("tap Main_bg");
 			Assert.Contains("PageInGameEndless", run);
 			Assert.DoesNotContain("FixedTutor", run);
