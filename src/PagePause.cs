@@ -20,6 +20,9 @@ public class PagePause : FullScreenUIForm {
 	public override void Show (params object[] messages)
 	{
 		base.Show (messages);
+		
+		// Touch state is reset so a finger held when pausing isn't read as input on resume.
+		SingletonComponent<SpeedCar.FingerInput.SpeedCarFingerInput>.Instance.Reset();
 	}
 
 	/// <summary>

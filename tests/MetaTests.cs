@@ -107,7 +107,7 @@ public class MetaTests
 		string coins, best;
 		// One run short of the fifth finished run, which unlocks the road "FINISH 5 RUNS".
 		var game = new GameRun(GameRun.Seed(null, ("level_finish_count", 4)));
-		foreach (string command in new[] { "tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg" })
+		foreach (string command in new[] { "back", "tap btn_setting", "tap shengyin_t", "tap Setting_Label_x", "tap Main_bg", "tap tutor_bg" })
 			game.Do(command);
 		game.WaitFor("Game_skin_ok"); // the crash finishes the fifth run: the road's dialog over the revive page
 		game.Do("tap Game_skin_ok");
@@ -122,7 +122,6 @@ public class MetaTests
 		Assert.Equal(best, Label(again.Screen, "lb_best_score"));
 		Assert.Contains("Label_che \"3/7\"", again.Screen);
 		Assert.Contains("btn_equip\n    icon_new", again.Screen);
-		again.Do("back"); // the daily bonus dialogue covers the main page
 		Assert.Contains("shengyin_off", again.Do("tap btn_setting"));
 	}
 }

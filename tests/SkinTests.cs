@@ -50,7 +50,7 @@ public class SkinTests
 		game.Do("tap Game_skin_use");
 		Assert.Contains("\"2/4\"\n  skin_02_huan_01\n  skin_02_huan_02\n  label_skin_02_used", game.Do("tap btn_equip"));
 		Assert.Contains("label_skin_02_shiyong \"300\"", game.Do("tap btn_next"));
-		Assert.Contains("label_skin_02_xuetiao \"DAILY BONUS DAY 6\"\n  skin_02_xuetiao_01\n    label_skin_02_xuetiao_count \"0/6\"", game.Do("tap btn_next"));
+		Assert.Contains("label_skin_02_xuetiao \"DAILY BONUS DAY 6\"\n  skin_02_xuetiao_01\n    label_skin_02_xuetiao_count \"1/6\"", game.Do("tap btn_next")); // day 1 claimed
 	}
 
 	[Fact]

@@ -87,10 +87,11 @@ public class CarManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new run on the given map: back to the start of its road, normal speed, car shown.
+	/// A new run on the given map: back to the start of its road's middle, normal speed, car shown.
 	/// </summary>
 	public void ResetRun(Map map)
 	{
+		SpeedCarFingerInput.Instance.offset = 0;
 		roads = 0;
 		gasSpeed = 0;
 		speedUpLeft = 0;

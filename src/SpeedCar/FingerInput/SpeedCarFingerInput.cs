@@ -15,9 +15,11 @@ namespace SpeedCar.FingerInput
 		private bool dragging;
 		private float lastX;
 
+		/// <summary>
+		/// Forgets the finger, so a touch held before is not read as a drag; the car keeps its offset.
+		/// </summary>
 		public void Reset()
 		{
-			offset = 0;
 			dragging = false;
 		}
 
