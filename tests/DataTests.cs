@@ -38,18 +38,19 @@ public class DataTests
 	{
 		using var game = new GameRun();
 		game.Inside(typeof(DataTests), nameof(SaveQuotedCar));
+		Assert.Equal((1L, Quoted), ((long)Sql(game.DataDir, "SELECT unlock FROM CarConfig WHERE id = $id", ("$id", "car_2")),
+			Sql(game.DataDir, "SELECT unlockContext FROM CarConfig WHERE id = $id", ("$id", "car_2"))));
+		Assert.Equal(4L, Sql(game.DataDir, "SELECT COUNT(*) FROM CarConfig"));
 	}
 
-	/// <summary>Saves car_2 owned with a quoted, SQL-like text; a fresh select gives both back, the table whole.</summary>
+	const string Quoted = "it's \"car\"'); DROP TABLE CarConfig; --";
+
+	/// <summary>Saves car_2 owned with a quoted, SQL-like text through the game's own model.</summary>
 	public static void SaveQuotedCar(object host)
 	{
-		const string quoted = "it's \"car\"'); DROP TABLE CarConfig; --";
 		var car = GameModel.Instance.GetCar("car_2");
 		car.unlock = true;
-		car.unlockContext = quoted;
+		car.unlockContext = Quoted;
 		GameModel.Instance.model.Update(car);
-		car = GameModel.Instance.GetCar("car_2");
-		Assert.Equal((true, quoted), (car.unlock, car.unlockContext));
-		Assert.Equal(4, GameModel.Instance.GetMaxCarCount());
 	}
 }
