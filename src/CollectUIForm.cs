@@ -97,9 +97,11 @@ public class CollectUIForm : PopUpUIForm {
 
 	/// <summary>
 	/// With three goals the first two slots move left to make room for the third; otherwise the two
-	/// slots spread wider and the third is hidden.
+	/// slots spread wider and the third is hidden, and with one goal the second too.
 	/// </summary>
 	private void UpdatePos(int count) {
+		target2.gameObject.SetActive(count > 2);
+		lbCount2.gameObject.SetActive(count > 2);
 		if (count > 3) {
 			anchor1.relativeOffset.x = 0.21f;
 			anchor2.relativeOffset.x = 0.46f;

@@ -115,13 +115,21 @@ public class DlgDailyBonus : PopUpUIForm {
     }
 
     /// <summary>
-    /// Any award that is not gold is treated as a car id. The unlock is saved to the model, then
-    /// queued so the unlock popup can show it.
+    /// An award that is not gold names a road, a tail or a car, picked by substring as InitUI does.
+    /// The unlock is saved to the model; a car is also queued so the unlock popup can show it.
     /// </summary>
     private void AddBonus(DailyBonus dailyBonus) {
         Singleton<FlurryLogger>.Instance.Daily_Bonus(dailyBonus.id);
         if (dailyBonus.awardType.Equals("gold")) {
             DataManager.Instance.AddGold(dailyBonus.count);
+        } else if (dailyBonus.awardType.Contains("road")) {
+            RoadConfig roadConfig = SingletonScript<GameModel>.Instance.GetRoad(dailyBonus.awardType);
+            roadConfig.unlock = true;
+            SingletonScript<GameModel>.Instance.model.Update(roadConfig);
+        } else if (dailyBonus.awardType.Contains("tail")) {
+            TailConfig tailConfig = SingletonScript<GameModel>.Instance.GetTail(dailyBonus.awardType);
+            tailConfig.unlock = true;
+            SingletonScript<GameModel>.Instance.model.Update(tailConfig);
         } else {
             CarConfig carConfig = SingletonScript<GameModel>.Instance.GetCar(dailyBonus.awardType);
             carConfig.unlock = true;

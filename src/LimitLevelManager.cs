@@ -15,8 +15,13 @@ public class LimitLevelManager : AbsLevelManager
     /// </summary>
     public void InitLevels(string levels)
     {
-        // Clearing first keeps indices aligned with the newly loaded sections so GetPosZ sums only
-        // this layout.
+        // The previous layout's sections and items are released, and clearing keeps indices aligned
+        // with the newly loaded sections so GetPosZ sums only this layout.
+        Release();
+        for (int i = 0; i < levelSections.Count; i++)
+        {
+            ResourcesMgr.Instance.ReleaseObj(levelSections[i].gameObject);
+        }
         levelSections.Clear();
         levelIds = levels.Split(',');
         for (int i = 0; i < roadRatio; i++)

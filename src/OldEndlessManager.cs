@@ -93,9 +93,11 @@ public class OldEndlessManager : AbsLevelManager
     public override void OnRevive()
     {
         base.OnRevive();
-        // Revive keeps the same section and only refreshes its items.
-        curLevel.ReleaseAllBarrierItems();
-        curLevel.PreLoad();
+        // Revive keeps the same section and only refreshes its items; before a second LoadLevel the
+        // only section is nextLevel.
+        LevelSection level = curLevel ? curLevel : nextLevel;
+        level.ReleaseAllBarrierItems();
+        level.PreLoad();
     }
 
     public override void Release()

@@ -101,6 +101,11 @@ public class OldGameManager : SingletonScript<OldGameManager>
         }
     }
     bool isPlayingEffect;
+    /// <summary>
+    /// Set by OnWin and cleared by ResetGame, so scoring on during the delay before the result
+    /// does not win again.
+    /// </summary>
+    bool hasWon;
 
     float gameTime;
     /// <summary>
@@ -293,6 +298,11 @@ public class OldGameManager : SingletonScript<OldGameManager>
     /// </summary>
     public void OnWin()
     {
+        if (hasWon)
+        {
+            return;
+        }
+        hasWon = true;
         gameTime = 0;
         StartCoroutine(RestartC(true));
         Singleton<GameContext>.Instance.level_finish_count++;
@@ -449,7 +459,7 @@ public class OldGameManager : SingletonScript<OldGameManager>
     /// </summary>
     public void ResetGame(string src)
     {
-
+        hasWon = false;
         GameTime = 0;
         Score = 0;
         AddScore = 1;

@@ -134,12 +134,15 @@ public class PageInGameClassic : FullScreenUIForm
 
     /// <summary>
     /// Returning to this page from a form on top of it, for example pause, resumes straight into
-    /// play.
+    /// play once the level has begun; before the first tap the start button stays.
     /// </summary>
     public override void OnFront()
     {
         base.OnFront();
-        TapBegin();
+        if (isBegin)
+        {
+            TapBegin();
+        }
     }
 
     private void TapBegin()

@@ -67,7 +67,7 @@ public class PageInGameSpeed : Song.Unity.UI.FullScreenUIForm
         this.time = 0;
         UpdateTime();
         
-        lbScore.text = "ROAD [ffff00]0[-]/" + SingletonScript<GameManager>.Instance.MissionScore;
+        lbScore.text = "[ffff00]0[-]/" + SingletonScript<GameManager>.Instance.MissionScore;
 
         if(Release.openUIDebug)
           SingletonScript<UIManager>.Instance.Show("FixedDebug");

@@ -268,11 +268,12 @@ public class PageRevive : Song.Unity.UI.FullScreenUIForm
         // new countdown. False means showing again while already open.
         bool notshow = IsClose();
         base.Show(messages);
-        // Close removes this handler, so a closed page gets no video callbacks.
-        UnityHandler.Instance.onVideoClosed += OnVideoClosed;
 
         if (notshow)
         {
+            // Close removes this handler, so a closed page gets no video callbacks; a repeat Show
+            // while open keeps the one subscription.
+            UnityHandler.Instance.onVideoClosed += OnVideoClosed;
             ResetUI();
             Game.ScreenEffectManager.Gray();
             

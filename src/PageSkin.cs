@@ -702,13 +702,13 @@ public class PageSkin:FullScreenUIForm
 					moveWidth += delta.x;
 			
 				// Scales the drag to an 800 wide reference, so dragWidth of 80 is about a tenth of
-				// the screen. Only one skin is switched per threshold crossing, then the count
-				// resets.
-				if (moveWidth * Screen.width / 800 > dragWidth) {
+				// the screen on any width. Only one skin is switched per threshold crossing, then the
+				// count resets.
+				if (moveWidth * 800 / Screen.width > dragWidth) {
 					PreSkin ();
 					moveWidth = 0;
 				}
-				if (moveWidth * Screen.width / 800 < -dragWidth) {
+				if (moveWidth * 800 / Screen.width < -dragWidth) {
 					NextSkin ();
 					moveWidth = 0;
 				}

@@ -70,6 +70,7 @@ public class RechargeUIForm:FixedUIForm
 
 			time = 0;
 		} else {
+			showAnimation = false;
 			goldCount.text = newValue.ToString ();
 		}
 	}
@@ -77,7 +78,7 @@ public class RechargeUIForm:FixedUIForm
 	/// <summary>
 	/// Moves the value linearly from curNum to nextNum over duration seconds, and writes nextNum
 	/// exactly once time passes duration. With 100 to 200 over 0.5 s, it shows 150 at 0.25 s.
-	/// showAnimation is never cleared, so the label is written every frame.
+	/// showAnimation stays set until a jump clears it, so the label is written every frame until then.
 	/// </summary>
 	void Update () {
 		if (showAnimation) {

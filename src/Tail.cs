@@ -331,7 +331,7 @@ public class Tail : MonoBehaviour
     }
 
     /// <summary>
-    /// Killing the tween leaves _Alpha wherever it stopped, which may be partly faded.
+    /// Kills the flash and makes the trail whole again, wherever the fade stopped.
     /// </summary>
     public void InvincibleOff()
     {
@@ -341,6 +341,7 @@ public class Tail : MonoBehaviour
         }
         invincible_trail_sequence.Kill();
         invincible_trail_sequence = null;
+        material.SetFloat("_Alpha", 1f);
     }
 
 

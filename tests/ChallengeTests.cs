@@ -51,6 +51,8 @@ public class ChallengeTests
 		var hud = game.WaitFor("classic_level_start");
 		Assert.Contains("classic_level_target_score \"HIT RED ONLY\"", hud);
 		Assert.DoesNotContain("classic_level_count_down", hud); // not a time mode
+		game.Do("tap btn_pause");
+		Assert.Contains("classic_level_start", game.Do("tap pause_play")); // paused before the tap: still to begin
 		hud = game.Do("tap classic_level_bg");
 		Assert.Contains("classic_level_score \"[ffff00]0[-]/5\"", hud);
 		Assert.DoesNotContain("classic_level_start", hud);

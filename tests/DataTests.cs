@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The game's SQLite data through GameModel: the upgrade rule and parameterised values.</summary>
 public class DataTests
 {
-	static object Sql(string dataDir, string sql, params (string name, object value)[] values)
+	internal static object Sql(string dataDir, string sql, params (string name, object value)[] values)
 	{
 		using var connection = new SqliteConnection("Data Source=" + Path.Combine(dataDir, "SpeedCar.db") + ";Pooling=False");
 		connection.Open();

@@ -76,9 +76,13 @@ public class EndlessTests
 		Assert.Contains("PageInGameEndless", screen);
 		Assert.Contains("endless_level_score \"7\"", screen);
 		Assert.Equal("1", game.Saved("revive_count"));
-		// Once invincibility ends the right lane crashes again.
+		// Once invincibility ends the right lane crashes again, and the trail is whole.
 		game.WaitFor("btn_revive_retry", 8);
+		game.Inside(typeof(EndlessTests), nameof(TrailIsWhole));
 	}
+
+	public static void TrailIsWhole(object host) =>
+		Assert.Equal(1f, GameManager.Instance.Car.tail.GetComponent<MeshRenderer>().material.GetFloat("_Alpha"));
 
 	[Fact]
 	public void PauseFreezesTheRunAndResumesOrGoesHome()

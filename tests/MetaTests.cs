@@ -45,8 +45,11 @@ public class MetaTests
 		{
 			Assert.Contains("DailyAward_richang_huang_05", game.Screen);
 			Assert.DoesNotContain("DailyAward_richang_huang_06", game.Screen);
+			game.Inside(typeof(MetaTests), nameof(SkinRewards));
 			game.Do("back");
-			Assert.Contains("lb_num_coin \"800\"", game.Do("wait 1"));
+			Assert.Contains("lb_num_coin \"300\"", game.Do("wait 1"));
+			Assert.Equal((1L, 1L), ((long)DataTests.Sql(dir, "SELECT unlock FROM RoadConfig WHERE id = $id", ("$id", "road_2")),
+				(long)DataTests.Sql(dir, "SELECT unlock FROM TailConfig WHERE id = $id", ("$id", "tail_2"))));
 			Assert.Contains("Label_che \"3/7\"", game.Screen);
 		}
 		using (var game = new GameRun(GameRun.Seed(dir, ("last_login_time", Yesterday))))
@@ -59,6 +62,14 @@ public class MetaTests
 			Assert.Contains("Label_che \"4/7\"", game.Screen);
 			Assert.Equal("6", game.Saved("claimed_count"));
 		}
+	}
+
+	/// <summary>Makes the fourth and fifth daily rewards a road and a tail skin, kinds the dialog shows.</summary>
+	public static void SkinRewards(object host)
+	{
+		var rows = GameModel.Instance.model.SelectAll<jalriNor.Excel.DailyBonus>();
+		rows.Find(row => row.id == "day_4").awardType = "road_2";
+		rows.Find(row => row.id == "day_5").awardType = "tail_2";
 	}
 
 	[Theory]

@@ -78,7 +78,7 @@ namespace Song.Async
 		
 		public void Stop ()
 		{
-			// Only sets flags; the wrapper is not halted here, and the finish handler later
+			// Only sets flags; the wrapper halts before its next step, and the finish handler then
 			// receives true.
 			stopped = true;
 			running = false;
@@ -90,7 +90,7 @@ namespace Song.Async
 			// before the first step.
 			yield return null;
 			IEnumerator wrapper = CoroutineWrapper (coroutine);
-			while (wrapper.MoveNext()) {
+			while (!stopped && wrapper.MoveNext()) {
 				yield return wrapper.Current;
 			}
 			running = false;

@@ -69,12 +69,12 @@ namespace Song.Async
 				yield return coroutine.Current;
 			}
 			if (action != null) {
-				// Exceptions from the action are swallowed, so a failing delayed action does not
-				// surface anywhere.
+				// Exceptions from the action are logged as errors, so a failing delayed action
+				// surfaces without stopping the handler.
 				try {
 					action (message);
 				} catch (Exception e) {
-					e.ToString();
+					UnityEngine.Debug.LogException(e);
 				}
 			}
 		}

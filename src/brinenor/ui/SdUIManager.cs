@@ -115,11 +115,12 @@ namespace brinenor.ui
                     break;
                 //弹窗界面展示时，需要关闭上一弹窗界面
                 case PageType.Dialogue:
-                    // Only one popup is open at a time. The new popup's back link still points at
-                    // the old popup, because CurrentPage has not changed yet.
+                    // Only one popup is open at a time. The new popup's back link skips the old
+                    // popup and points at the page under it.
                     if (CurrentPage != null && CurrentPage.pageType == PageType.Dialogue)
                     {
                         CurrentPage.Close();
+                        CurrentPage = CurrentPage.LastPage;
                         //不将上一界面设置为Last，使得关闭窗口时直接返回到主界面
                     }
                     break;
@@ -128,7 +129,8 @@ namespace brinenor.ui
                     break;
             }
 
-            if (page.pageType != PageType.Anchor)
+            // A forced re-show of the current page keeps its back link.
+            if (page.pageType != PageType.Anchor && page != CurrentPage)
             {
                 //需要在CurrentPage被setter更新前，将CurrentPage设置为LastPage
                 page.LastPage = CurrentPage;

@@ -41,7 +41,7 @@ public class TTUIRoot : MonoBehaviour {
     static TTUIRoot InitRoot(string rootName, int depth,Vector3 position,bool enableUICamera = true)
 	{
 		// An existing object with this name in the scene is reused and reconfigured, not
-		// duplicated.
+		// duplicated, with its layers and audio source.
 		var rootObj = GameObject.Find(rootName);
 		if(rootObj == null)
 		{
@@ -117,21 +117,24 @@ public class TTUIRoot : MonoBehaviour {
 			    go.AddComponent<UICamera>();
 		}
 		// 创建下级根结点
-		GameObject fixedRootGo = CreateSubPanelForRoot(root);
+		GameObject fixedRootGo = root.fixedRoot != null ? root.fixedRoot.gameObject : CreateSubPanelForRoot(root);
 		fixedRootGo.name = "FixedRoot";
         root.fixedRoot = fixedRootGo.transform;
 
 		// 创建下级根结点
-		GameObject normalRootGo = CreateSubPanelForRoot(root);
+		GameObject normalRootGo = root.normalRoot != null ? root.normalRoot.gameObject : CreateSubPanelForRoot(root);
 		normalRootGo.name = "NormalRoot";
         root.normalRoot = normalRootGo.transform;
 		
 		// 创建下级根结点
-		 GameObject popupRootGo = CreateSubPanelForRoot(root);
+		 GameObject popupRootGo = root.popupRoot != null ? root.popupRoot.gameObject : CreateSubPanelForRoot(root);
 		popupRootGo.name = "PopupRoot";
         root.popupRoot = popupRootGo.transform;
 
-        root.gameObject.AddComponent<AudioSource>();
+        if (root.GetComponent<AudioSource>() == null)
+        {
+            root.gameObject.AddComponent<AudioSource>();
+        }
 
 		return root;
 
@@ -181,8 +184,12 @@ public class TTUIRoot : MonoBehaviour {
 
     void OnDestroy()
     {	
-        // Only the main instance is reset. A destroyed background root keeps its old reference.
-        mInstance = null;
+        // Only the main instance is reset, and only when it is the root destroyed. A destroyed
+        // background root keeps its old reference.
+        if (mInstance == this)
+        {
+            mInstance = null;
+        }
     }
 }
 }

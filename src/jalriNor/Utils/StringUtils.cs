@@ -29,8 +29,11 @@ namespace jalriNor.Utils
 
         public static bool IsInteger(string str)
         {
-            // Any mix of digits and minus signs passes, such as "--1"; an empty string returns
-            // true.
+            // Digits with at most one leading minus sign pass; "", "-" and "--1" do not.
+            if (str.TrimStart('-').Length == 0 || str.LastIndexOf('-') > 0)
+            {
+                return false;
+            }
             foreach (char chr in str)
             {
                 if (chr < '0' || '9' < chr)

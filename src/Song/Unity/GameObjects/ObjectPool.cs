@@ -86,7 +86,10 @@ namespace Song.Unity.GameObjects
 				}else{
 					go = Instantiate (goPrefab) as GameObject;
 				}
-				// Unlike FillPool, a failed load here is not checked.
+				// A failed load returns null, as a full pool does.
+				if (go == null) {
+					return null;
+				}
 				go.name = goName;
 				go.transform.parent = transform;
 				go.transform.localPosition = Vector3.zero;
