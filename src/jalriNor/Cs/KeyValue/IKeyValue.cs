@@ -1,7 +1,7 @@
 namespace jalriNor.Cs.KeyValue
 {
 	/// <summary>
-	/// Ki value.
+	/// Key value.
 	/// </summary>
     public interface IKeyValue
     {
