@@ -11,7 +11,7 @@ public static class NGUITools
 		for (int i = 0; i < t.childCount; i++) SetLayer(t.GetChild(i).gameObject, layer);
 	}
 
-	public static T AddMissingComponent<T>(GameObject go) where T : Component
+	public static T AddMissingComponent<T>(this GameObject go) where T : Component
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();

@@ -26,18 +26,5 @@ namespace Song.Unity
 			}
 			return null;
 		}
-
-		/// <summary>
-		/// The component of that type on go, added if it has none.
-		/// </summary>
-		public static T AddMissingComponent<T>(this GameObject go) where T : Component
-		{
-			T com = go.GetComponent<T>();
-			if (com == null)
-			{
-				com = go.AddComponent<T>();
-			}
-			return com;
-		}
 	}
 }
