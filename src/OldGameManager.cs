@@ -134,11 +134,11 @@ public class OldGameManager : SingletonScript<OldGameManager>
     public override void Awake()
     {
         base.Awake();
-        // The reset runs before the listener is registered, so the KV reset cannot reach OnToggle
+        // The reset runs before the listener is registered, so the KV reset cannot reach OnWordCountChange
         // during Awake.
         ResetGame("Awake");
 
-        Singleton<GameContext>.Instance.RegisterKvListener<int>("word_count", OnToggle);
+        Singleton<GameContext>.Instance.RegisterKvListener<int>("word_count", OnWordCountChange);
         firstShowRate = true;
         if (followCamera == null && cameraTween != null)
         {
@@ -148,14 +148,14 @@ public class OldGameManager : SingletonScript<OldGameManager>
 
     void OnDestroy()
     {
-        Singleton<GameContext>.Instance.UnregisterKvListener<int>("word_count", OnToggle);
+        Singleton<GameContext>.Instance.UnregisterKvListener<int>("word_count", OnWordCountChange);
     }
 
     /// <summary>
     /// A word level is won once every required item's collected count reaches its target. An empty
     /// words list wins on the first change.
     /// </summary>
-    void OnToggle(string key, int oldValue, int newValue, params object[] messages)
+    void OnWordCountChange(string key, int oldValue, int newValue, params object[] messages)
     {
         if (gameMode == OldGameMode.Word)
         {
@@ -180,9 +180,9 @@ public class OldGameManager : SingletonScript<OldGameManager>
 
     }
 
-    public void OnScore(int num)
+    public void OnScore(int points)
     {
-        Score += num;
+        Score += points;
     }
 
     public void OnSpecial()

@@ -381,7 +381,7 @@ public class PageSkin:FullScreenUIForm
 			SingletonScript<TailSkinManager>.Instance.ShowSkins ();
 		}
 
-		SingletonScript<RewardManager>.Instance.OnToggle (string.Empty, 0, 0);
+		SingletonScript<RewardManager>.Instance.OnConditionCountChange (string.Empty, 0, 0);
 		RefreshProgress();
 		SingletonScript<UIManager>.Instance.Show("FixedCoin");
 		SingletonScript<UIManager>.Instance.Show ("FixedBtnBack");
@@ -617,9 +617,9 @@ public class PageSkin:FullScreenUIForm
 		if (containerCar.gameObject.activeSelf) {
 			GameContext.Instance.car_config = carManager.carConfigs [curIndex].id;
 		} else if (containerRoad.gameObject.activeSelf) {
-			var skinId = roadTailManager.roadTailConfigs [curIndex];
-			GameContext.Instance.road_config = skinId.roadID;
-			GameContext.Instance.tail_config = skinId.tailID;
+			var roadTail = roadTailManager.roadTailConfigs [curIndex];
+			GameContext.Instance.road_config = roadTail.roadID;
+			GameContext.Instance.tail_config = roadTail.tailID;
 		}
 		RefreshProgress ();
 	}

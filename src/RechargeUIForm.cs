@@ -43,23 +43,23 @@ public class RechargeUIForm:FixedUIForm
 	{
 		base.Awake ();
 		Type.showType = UIFormShowType.Normal;
-		GameContext.Instance.RegisterKvListener<int>("gold_count",OnToggle);
+		GameContext.Instance.RegisterKvListener<int>("gold_count",OnGoldChange);
 		goldCount = UnityHelper.FindTheChildNode (gameObject, "Label_chongzhi").GetComponent<UILabel> ();
 	}
 
 	void OnDestroy()
 	{
-		GameContext.Instance.UnregisterKvListener<int>("gold_count",OnToggle);
+		GameContext.Instance.UnregisterKvListener<int>("gold_count",OnGoldChange);
 	}
 
 	public override void UpdateUI()
 	{
 		base.UpdateUI();
-		var num = GameContext.Instance.GetKvPref<int>("gold_count");
-		OnToggle("gold_count",num,num);
+		var gold = GameContext.Instance.GetKvPref<int>("gold_count");
+		OnGoldChange("gold_count",gold,gold);
 	}
 
-	void OnToggle(string key,int oldValue,int newValue,params object[] messages)
+	void OnGoldChange(string key,int oldValue,int newValue,params object[] messages)
 	{
 		// Increases always animate; decreases animate only if showReduceAni is set, otherwise the
 		// label jumps straight to the new value.

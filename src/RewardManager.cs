@@ -28,9 +28,9 @@ public class RewardManager : SingletonScript<RewardManager>
 		types.Remove("gold");
 		foreach (var type in types)
 		{
-			GameContext.Instance.RegisterKvListener<int>(type, OnToggle);
+			GameContext.Instance.RegisterKvListener<int>(type, OnConditionCountChange);
 		}
-		OnToggle(string.Empty, 0, 0);
+		OnConditionCountChange(string.Empty, 0, 0);
 	}
 
 	public void Enqueue(object config)
@@ -85,7 +85,7 @@ public class RewardManager : SingletonScript<RewardManager>
 	/// A condition counter changed: every locked skin whose counter has reached its target is
 	/// unlocked, saved and queued as a reward.
 	/// </summary>
-	public void OnToggle(string key, int oldValue, int newValue, params object[] messages)
+	public void OnConditionCountChange(string key, int oldValue, int newValue, params object[] messages)
 	{
 		var model = GameModel.Instance.model;
 		foreach (var car in model.SelectAll<CarConfig>())

@@ -78,14 +78,14 @@ namespace Control
 				Car = GameObject.FindWithTag("Car").GetComponent<CarManager>();
 			}
 			ResetGame();
-			GameContext.Instance.RegisterKvListener<string> ("road_config", Listener);
+			GameContext.Instance.RegisterKvListener<string> ("road_config", OnRoadChange);
 		}
 
 		/// <summary>
 		/// Runs when "road_config" changes and reapplies the road skin and blue theme, so
 		/// currentGameMode must already be set.
 		/// </summary>
-		void Listener (string arg1, string arg2, string arg3, object[] arg4)
+		void OnRoadChange (string key, string oldValue, string newValue, object[] messages)
 		{
 			currentGameMode.SetRoadSkin ();
 			ColorThemeManager.Instance.SetTheme (ColorState.BLUE);
@@ -218,7 +218,7 @@ namespace Control
 			SpeedCarFingerInput.Instance.Reset();
 
 			// Ends invincibility 3 seconds after the player taps to restart.
-			seqUnvincible = DOTween.Sequence ().AppendInterval (3f).AppendCallback (()=>Unvincible = false);
+			seqUnvincible = DOTween.Sequence ().AppendInterval (GameConfig.unVincibleDuration).AppendCallback (()=>Unvincible = false);
 
 			Car.Play();
 
@@ -331,8 +331,6 @@ namespace Control
 
 		public void StartRace()
 		{
-			SpeedLevel level = new SpeedLevel ();
-			level.gameMode = 10;
 			FixedLoadingPage loading = UIManager.Instance.GetPage<FixedLoadingPage>();
 			loading.Transit(() => {
 				GameManager.Instance.ChangeGameMode(RaceModeController.Instance);
