@@ -100,8 +100,7 @@ public class GameModel : Song.Unity.SingletonScript<GameModel>
     //ClassicLevel
     public List<ClassicLevel> GetClassicLevels()
     {
-        List<ClassicLevel> list = model.SelectAll<ClassicLevel>();
-        return list;
+        return model.SelectAll<ClassicLevel>();
     }
     public int GetMaxClassicCount()
     {
@@ -345,8 +344,8 @@ public class GameModel : Song.Unity.SingletonScript<GameModel>
         List<TailConfig> list = model.SelectAll<TailConfig>();
         for (int i = 0; i < list.Count; i++)
         {
-            TailConfig carConfig = list[i];
-            if (carConfig.unlock && !carConfig.isCheck)
+            TailConfig tailConfig = list[i];
+            if (tailConfig.unlock && !tailConfig.isCheck)
             {
                 return true;
             }

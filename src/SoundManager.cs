@@ -36,16 +36,16 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
         this.canPlayMusic = Cs.Singleton<GameContext>.Instance.setting_music;
         this.canPlaySound = Cs.Singleton<GameContext>.Instance.setting_sound;
         this.canVibrate = Cs.Singleton<GameContext>.Instance.setting_shock;
-        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_music", new System.Action<string, bool, bool, object[]>(this.OnToggle));
-        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_sound", new System.Action<string, bool, bool, object[]>(this.OnToggle));
-        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_shock", new System.Action<string, bool, bool, object[]>(this.OnToggle));
+        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_music", this.OnToggle);
+        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_sound", this.OnToggle);
+        Cs.Singleton<GameContext>.Instance.RegisterKvListener<bool>("setting_shock", this.OnToggle);
     }
 
     private void OnDestroy()
     {
-        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_music", new System.Action<string, bool, bool, object[]>(this.OnToggle));
-        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_sound", new System.Action<string, bool, bool, object[]>(this.OnToggle));
-        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_shock", new System.Action<string, bool, bool, object[]>(this.OnToggle));
+        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_music", this.OnToggle);
+        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_sound", this.OnToggle);
+        Cs.Singleton<GameContext>.Instance.UnregisterKvListener<bool>("setting_shock", this.OnToggle);
     }
 
     /// <summary>
@@ -164,29 +164,29 @@ public class SoundManager : Song.Unity.Sound.AbsSoundManager<SoundManager>
     /// </summary>
     public string GetScoreSound(GameEvent ent, int idx)
     {
-        string str = string.Empty;
+        string prefix = string.Empty;
         if (ent == GameEvent.CollideBlue)
         {
-            str = "fx_blue";
+            prefix = "fx_blue";
         }
         else if (ent == GameEvent.CollideYellow)
         {
-            str = "fx_yellow";
+            prefix = "fx_yellow";
         }
         else
         {
-            str = "fx_red";
+            prefix = "fx_red";
         }
-        return string.Format("{0}{1}", str, idx + 1);
+        return string.Format("{0}{1}", prefix, idx + 1);
     }
     /// <summary>
     /// Checks the stored setting, not canPlayMusic. PlayMusic then checks canPlayMusic as well.
     /// </summary>
-    public void SetBgm(bool flag)
+    public void SetBgm(bool play)
     {
 
 
-        if (Cs.Singleton<GameContext>.Instance.setting_music && (flag))
+        if (Cs.Singleton<GameContext>.Instance.setting_music && play)
         {
             PlayMusic(SoundURL.BGM_MAIN);
         }

@@ -9,8 +9,8 @@ public class UISoundHandler : MonoBehaviour
 
     private void Start()
     {
-        Song.Unity.SingletonScript<UIActionHandler>.Instance.onHandleAction += new UIActionHandler.OnHandleAction(this.OnHandleAction);
-        Song.Unity.SingletonScript<UIActionHandler>.Instance.onPressed += new UIActionHandler.OnPressed(this.OnPressed);
+        Song.Unity.SingletonScript<UIActionHandler>.Instance.onHandleAction += this.OnHandleAction;
+        Song.Unity.SingletonScript<UIActionHandler>.Instance.onPressed += this.OnPressed;
     }
 
     private void OnDestroy()
@@ -19,18 +19,17 @@ public class UISoundHandler : MonoBehaviour
         // object is false, so unsubscribing is skipped then.
         if (Song.Unity.SingletonScript<UIActionHandler>.Instance)
         {
-            Song.Unity.SingletonScript<UIActionHandler>.Instance.onHandleAction -= new UIActionHandler.OnHandleAction(this.OnHandleAction);
+            Song.Unity.SingletonScript<UIActionHandler>.Instance.onHandleAction -= this.OnHandleAction;
         }
         if (Song.Unity.SingletonScript<UIActionHandler>.Instance)
         {
-            Song.Unity.SingletonScript<UIActionHandler>.Instance.onPressed -= new UIActionHandler.OnPressed(this.OnPressed);
+            Song.Unity.SingletonScript<UIActionHandler>.Instance.onPressed -= this.OnPressed;
         }
     }
 
     private bool OnHandleAction(jalriNor.UI.UIAction uiAction, string actionValue, jalriNor.UI.UIEvent uiEvent)
     {
-        string name = uiEvent.gameObject.name;
-        switch (name)
+        switch (uiEvent.gameObject.name)
         {
             default:
                 SoundManager.Instance.PlaySound(SoundURL.FX_BUTTON, false);

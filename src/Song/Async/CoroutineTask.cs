@@ -102,16 +102,16 @@ namespace Song.Async
 			}
 		}
 
-		private IEnumerator CoroutineWrapper (IEnumerator wrapper)
+		private IEnumerator CoroutineWrapper (IEnumerator wrapped)
 		{
-			if (null != wrapper) {
+			if (null != wrapped) {
 				// While paused, MoveNext is never called, so the wrapped coroutine freezes in
 				// place and yields one frame at a time.
-				while (paused || wrapper.MoveNext ()) {
+				while (paused || wrapped.MoveNext ()) {
 					if (paused) {
 						yield return null; // null means wait for a frame
 					} else {
-						object o = wrapper.Current;
+						object o = wrapped.Current;
 						// Nested custom yields are expanded recursively, and they also respect
 						// pause.
 						if (o is AbsCustomCoroutine) {

@@ -10,11 +10,11 @@ namespace UI.UIForms {
 				UIManager.Instance.Last();
 				break;
 			case "btn_video_ad":
-				// Each press flips the banner flag, so presses alternate between the two states
-				// starting with true.
 				DoodlePlatform.ShowVideoAds();
 				break;
 			case "btn_banner":
+				// Each press flips the banner flag, so presses alternate between the two states
+				// starting with true.
 				DoodlePlatform.SetBanner(banner);
 				banner = !banner;
 				break;

@@ -132,18 +132,18 @@ namespace brinenor.scene
             for (int i = 0; i < processes.Count; i++)
 			{
 				IProcess adapter = processes[i];
-				IEnumerator del = adapter.Excec();
+				IEnumerator routine = adapter.Excec();
 				// A job whose Excec returns null is skipped and adds nothing to loadedNum, so the
 				// bar then stops short of 1.
-				if (del != null)
+				if (routine != null)
 				{
-					while (del.MoveNext())
+					while (routine.MoveNext())
 					{
 						// Progress of the running job, shown as a share of its own weight. With 2
 						// of 5 done and a job of weight 3 at half progress, the bar is (2 + 1.5) /
 						// 5 = 0.7.
 						progress = Mathf.Min(1f, (loadedNum * 1f + adapter.GetWeight() * adapter.GetProgress()) / total);
-						yield return del.Current;
+						yield return routine.Current;
 					}
 					
 					IncreaseProgress(adapter.GetWeight());

@@ -87,16 +87,16 @@ namespace brinenor.scene
             DirtyClear();
 
             //为各阶段分配进度
-            float per1 = 0.20f;
-            float per2 = 0.20f;
-            float per3 = 1.0f - per1 - per2;
+            float transitPer = 0.20f;
+            float releasePer = 0.20f;
+            float scenePer = 1.0f - transitPer - releasePer;
 
             //进度条切换
             //并读取一个空场景来切换背景
             var loadingOperation = Application.LoadLevelAsync(CfgSceneSwicher.Transit);
             while (!loadingOperation.isDone)
             {
-                progress = CfgSceneSwicher.LoadLevelFactor * loadingOperation.progress * per1;
+                progress = CfgSceneSwicher.LoadLevelFactor * loadingOperation.progress * transitPer;
                 yield return null;
             }
 
@@ -105,7 +105,7 @@ namespace brinenor.scene
             var releaseOperation = Resources.UnloadUnusedAssets();
             while (!releaseOperation.isDone)
             {
-                progress = CfgSceneSwicher.LoadLevelFactor * (per1 + releaseOperation.progress * per2);
+                progress = CfgSceneSwicher.LoadLevelFactor * (transitPer + releaseOperation.progress * releasePer);
                 yield return null;
             }
 
@@ -113,7 +113,7 @@ namespace brinenor.scene
             var asyncOperation = Application.LoadLevelAsync(sceneName);
             while (!asyncOperation.isDone)
             {
-                progress = CfgSceneSwicher.LoadLevelFactor * (per1 + per2 + asyncOperation.progress * per3);
+                progress = CfgSceneSwicher.LoadLevelFactor * (transitPer + releasePer + asyncOperation.progress * scenePer);
                 yield return null;
             }
 

@@ -369,16 +369,16 @@ namespace brinenor.ui
         /// 加入拆分的组件
         /// </summary>
         /// <typeparam name="T"></typeparam>
-        /// <param name="i"></param>
+        /// <param name="widget"></param>
         /// <returns></returns>
-        protected T RegisterWidget<T>(T i) where T : IWidget
+        protected T RegisterWidget<T>(T widget) where T : IWidget
         {
             // Widgets are keyed by their runtime type name, so two widgets of the same type make
             // Add throw. GetWidget<T> finds a widget only if T is exactly that type.
-            widgets.Add(i.GetType().ToString(), i);
-            widgetsList.Add(i);
+            widgets.Add(widget.GetType().ToString(), widget);
+            widgetsList.Add(widget);
 
-            return i;
+            return widget;
         }
         public T GetWidget<T>() where T : IWidget
         {

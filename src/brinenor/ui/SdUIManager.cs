@@ -148,8 +148,7 @@ namespace brinenor.ui
         public T GetPage<T>() where T : AbsPage, new()
         {
             AbsPage page;
-            System.Type type = typeof(T);
-            string typename = type.ToString();
+            string typename = typeof(T).ToString();
             //获取全局界面
             cacheGlobalPages.TryGetValue(typename, out page);
 

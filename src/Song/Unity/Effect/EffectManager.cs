@@ -112,10 +112,10 @@ namespace Song.Unity.Effect
 				// Only mesh-mode renderers get the new mesh; the change stays on the pooled object
 				// for later uses.
 				if (mesh) {
-					ParticleSystemRenderer[] renderer = go.GetComponentsInChildren<ParticleSystemRenderer>();
-					for (int i = 0; i < renderer.Length; i++) {
-						if (renderer [i].renderMode == ParticleSystemRenderMode.Mesh) {
-							renderer [i].mesh = mesh;			
+					ParticleSystemRenderer[] renderers = go.GetComponentsInChildren<ParticleSystemRenderer>();
+					for (int i = 0; i < renderers.Length; i++) {
+						if (renderers [i].renderMode == ParticleSystemRenderMode.Mesh) {
+							renderers [i].mesh = mesh;			
 						}			
 					}
 				}

@@ -29,12 +29,12 @@ namespace Song.Unity.GameObjects
 		public GameObject Obtain (string name)
 		{
 			for (int i = 0; i < transform.childCount; i++) {
-				Transform tmp = transform.GetChild (i);
+				Transform slot = transform.GetChild (i);
 				// Hands out the first parked child; it stays under the slot, so repeated calls
 				// return the same object until it is moved away.
-				if (tmp.gameObject.name.Equals (name) && tmp.childCount > 0) {
-					tmp.GetChild (0).gameObject.SetActiveRecursively (true);
-					return tmp.GetChild (0).gameObject;
+				if (slot.gameObject.name.Equals (name) && slot.childCount > 0) {
+					slot.GetChild (0).gameObject.SetActiveRecursively (true);
+					return slot.GetChild (0).gameObject;
 				}
 			}
 			
@@ -49,10 +49,10 @@ namespace Song.Unity.GameObjects
 		{
 			if (go) {
 				for (int i = 0; i < transform.childCount; i++) {
-					Transform tmp = transform.GetChild (i);
+					Transform slot = transform.GetChild (i);
 					// Matching is by object name, so a renamed object is never taken back.
-					if (tmp.gameObject.name.Equals (go.name)) {
-						go.transform.parent = tmp;
+					if (slot.gameObject.name.Equals (go.name)) {
+						go.transform.parent = slot;
 						go.transform.eulerAngles = Vector3.zero;
 						go.transform.position = new Vector3 (-10000f, -10000f, -10000f);
 					}
