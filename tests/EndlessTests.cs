@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Endless run, crash, revive and pause (jobs 3-6) played through the host, and the item rules
+/// Endless run, crash, revive and pause played through the host, and the item rules
 /// driven with the real car over the first map (map_1: at 40 blue middle, yellow left, red right;
 /// coins at 160-172; a blue special at 200; blue right at 260; the empty barrier at 290; changes at
 /// 400, red on the left).

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>
 /// The rules the game's own framework carries, through the game: the form back stack
 /// (pages hiding pages, fixed forms closing with their page, ReverseChange freezing, OnFront)
-/// and pools. Key-values are read through the jobs: listeners by the settings icons
+/// and pools. Key-values are read through the other tests: listeners by the settings icons
 /// and the HUD of a new run, saved and per-run values by the crash and saved-progress tests.
 /// </summary>
 public class FrameworkTests

@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Settings, daily bonus, coin shop, rate prompt and saved progress (jobs 12–15, 20).</summary>
+/// <summary>Settings, daily bonus, coin shop, rate prompt and saved progress.</summary>
 public class MetaTests
 {
 	static readonly string Yesterday = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 86400).ToString();

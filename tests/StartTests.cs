@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Jobs 1, 2, 16, 18 and 19: the start, the first run, the back key, the developer switches and
-/// the sounds, played the way the example host plays them.
+/// The start, the first run, the back key, the developer switches and the sounds, played the way
+/// the example host plays them.
 /// </summary>
 public class StartTests
 {
